@@ -1,0 +1,20 @@
+using Fenritor.Obtadex.Collections;
+using Fenritor.Obtadex.Interfaces;
+
+namespace Fenritor.Obtadex
+{
+    /// <summary>
+    /// Represents a collection of <see cref="Free"/> within a <see cref="TPDoc"/>.
+    /// </summary>
+    public class FormVariables : DataSourceCollection<Free>, IFormVariables
+    {
+        internal FormVariables(IDispatch obj) : base(obj)
+        {
+        }
+
+        protected override Free CreateNewDataSource(IDispatch disp)
+        {
+            return new Free(disp);
+        }
+    }
+}

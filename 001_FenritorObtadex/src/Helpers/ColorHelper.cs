@@ -1,0 +1,26 @@
+/*
+ * Converts between Color and an integer colour value.
+ */
+using System.Drawing;
+using Fenritor.Obtadex.Interfaces;
+
+namespace Fenritor.Obtadex.Helpers;
+
+public static class ColorHelper
+{
+	public static Color ParseColorFromInt(int value)
+	{
+		int num = value;
+		byte b = (byte)(num & 0xFF);
+		byte g = (byte)((num >> 8) & 0xFF);
+		byte r = (byte)((num >> 16) & 0xFF);
+		// Bits 0–7 become red and bits 16–23 become blue, so 0x0000FF gives opaque red. ParseColor
+		// writes the same layout back and drops alpha.
+		return Color.FromArgb(255, b, g, r);
+	}
+
+	public static int ParseColor(Color color)
+	{
+		return ((int)color.R) | ((int)color.G << 8) | ((int)color.B << 16);
+	}
+}

@@ -1,0 +1,6 @@
+namespace Fenritor.Obtadex.Interfaces;
+
+public interface ISharedList
+{
+  string Value { get; set; }
+}

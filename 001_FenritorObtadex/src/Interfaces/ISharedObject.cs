@@ -1,0 +1,8 @@
+namespace Fenritor.Obtadex.Interfaces;
+
+public interface ISharedObject
+{
+  string Name { get; set; }
+
+  string Value { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace Fenritor.Obtadex.Interfaces;
+
+public enum enumProductConfigFeature
+{
+  FeatureFreeLicense,
+  FeatureBuyLicense
+}
