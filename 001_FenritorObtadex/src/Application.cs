@@ -162,7 +162,7 @@ namespace Fenritor.Obtadex
       // Resolves the registered ProgID to a type so its class GUID can be matched against running
       // objects. A null type means the ProgID could not be resolved, and the table is then never
       // searched.
-      var quanerel = Type.GetTypeFromProgID(ApplicationName);
+      var quanerel = GetApplicationType();
       if (quanerel == null)
       {
         throw new NullReferenceException("Can't activate 'Lppx2.Application' COM object");
@@ -225,10 +225,20 @@ namespace Fenritor.Obtadex
     /// </summary>
     private static IDispatch NewApplication()
     {
-      var type = Type.GetTypeFromProgID(ApplicationName);
+      var type = GetApplicationType();
       if (type == null)
         throw new NullReferenceException("Can't activate 'Lppx2.Application' COM object");
       return (IDispatch)Activator.CreateInstance(type);
+    }
+
+    /// <summary>
+    /// The class the ProgID names. Where there is no COM activation (Mono), it is the class of that
+    /// full name in the assembly named by the ProgID's first part.
+    /// </summary>
+    private static Type GetApplicationType()
+    {
+      try { return Type.GetTypeFromProgID(ApplicationName); }
+      catch (NotImplementedException) { return Type.GetType(ApplicationName + ", " + ApplicationName.Split('.')[0]); }
     }
 
     /// <summary>
@@ -876,7 +886,7 @@ namespace Fenritor.Obtadex
         if (null != _sharedOwner) { _sharedOwner.Dispose();             _sharedOwner = null; }
         // The application's own COM reference is released last. Setting it to null also keeps the
         // finalizer from invoking Quit.
-        if (null != _app) { Marshal.ReleaseComObject(_app);               _app = null; }
+        if (null != _app) { if (Marshal.IsComObject(_app)) Marshal.ReleaseComObject(_app);               _app = null; }
       }
       catch (Exception x)
       {

@@ -154,7 +154,7 @@ namespace Fenritor.Obtadex
             // we are disposed, remove the reference to the original object.
             if (_iBackground != null)
             {
-                Marshal.ReleaseComObject(_iBackground);
+                if (Marshal.IsComObject(_iBackground)) Marshal.ReleaseComObject(_iBackground);
                 _iBackground = null;
             }
             IsDisposed = true;

@@ -252,7 +252,7 @@ namespace Fenritor.Obtadex
             {
                 // Releases this wrapper's reference on the COM object. The disposing flag is not
                 // consulted, so the finalizer path releases it as well.
-                Marshal.ReleaseComObject(_iBarcodeInfo);
+                if (Marshal.IsComObject(_iBarcodeInfo)) Marshal.ReleaseComObject(_iBarcodeInfo);
                 _iBarcodeInfo = null;
             }
 

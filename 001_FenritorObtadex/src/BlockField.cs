@@ -14,7 +14,7 @@ using Fenritor.Obtadex.Interfaces;
 
 namespace Fenritor.Obtadex
 {
-	public class BlockField : IBlockField
+	public class BlockField : IBlockField, IDisposableDispatcher
 	{
 		/// <summary>
 		/// Dispatch ids for the wrapped field. They are static and writable, so changing one
@@ -151,7 +151,7 @@ namespace Fenritor.Obtadex
 
 			if (_iBlockField != null)
 			{
-				Marshal.ReleaseComObject(_iBlockField);
+				if (Marshal.IsComObject(_iBlockField)) Marshal.ReleaseComObject(_iBlockField);
 				_iBlockField = null;
 			}
 			// This is set even when the pointer was null, so IsDisposed turns true after the first

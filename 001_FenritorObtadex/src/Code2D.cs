@@ -254,7 +254,7 @@ namespace Fenritor.Obtadex
             {
                 // Releasing the runtime callable wrapper decrements its reference count; nulling
                 // the field afterwards prevents a second release through this wrapper.
-                Marshal.ReleaseComObject(_iCode2D);
+                if (Marshal.IsComObject(_iCode2D)) Marshal.ReleaseComObject(_iCode2D);
                 _iCode2D = null;
             }
 

@@ -8,7 +8,7 @@ namespace Fenritor.Obtadex
     /// <summary>
     /// This class implements database control.
     /// </summary>
-    public class Database : IDatabase
+    public class Database : IDatabase, IDisposableDispatcher
     {
 
         /// <summary>
@@ -397,7 +397,7 @@ namespace Fenritor.Obtadex
 
             if (_iDatabase != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_iDatabase);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(_iDatabase)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_iDatabase);
                 _iDatabase = null;
             }
 

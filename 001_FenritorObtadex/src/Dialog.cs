@@ -73,7 +73,7 @@ namespace Fenritor.Obtadex
 
             if (_iDialog != null)
             {
-                Marshal.ReleaseComObject(_iDialog);
+                if (Marshal.IsComObject(_iDialog)) Marshal.ReleaseComObject(_iDialog);
                 _iDialog = null;
             }
 

@@ -113,7 +113,7 @@ namespace Fenritor.Obtadex {
             _dialogsList.Clear();
 
             if (_iDialogs != null) {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_iDialogs);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(_iDialogs)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_iDialogs);
                 _iDialogs = null;
             }
         }

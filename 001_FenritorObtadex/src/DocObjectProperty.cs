@@ -118,7 +118,7 @@ namespace Fenritor.Obtadex
 
             if (_iDocObjectProperty != null)
             {
-                Marshal.ReleaseComObject(_iDocObjectProperty);
+                if (Marshal.IsComObject(_iDocObjectProperty)) Marshal.ReleaseComObject(_iDocObjectProperty);
                 _iDocObjectProperty = null;
             }
 

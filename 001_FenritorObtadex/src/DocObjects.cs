@@ -14,7 +14,7 @@ namespace Fenritor.Obtadex
     /// <summary>
     /// Represents a collection of visual objects which will be in a document or as a part of another object.
     /// </summary>
-    public class DocObjects : IDocObjects
+    public class DocObjects : IDocObjects, IDispatchCollection<DocObject>, IDisposableDispatcher
     {
         #region Dispatcher IDs
         private static int _dispCount = 1;
@@ -318,7 +318,7 @@ namespace Fenritor.Obtadex
 
             if (this._iDocObjects != null)
             {
-                Marshal.ReleaseComObject(this._iDocObjects);
+                if (Marshal.IsComObject(this._iDocObjects)) Marshal.ReleaseComObject(this._iDocObjects);
                 this._iDocObjects = null;
             }
 

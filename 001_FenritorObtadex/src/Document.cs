@@ -719,7 +719,7 @@ namespace Fenritor.Obtadex
             CleanupResources();
             if (_iDocument != null)
             {
-                Marshal.ReleaseComObject(_iDocument);
+                if (Marshal.IsComObject(_iDocument)) Marshal.ReleaseComObject(_iDocument);
                 _iDocument = null;
             }
             IsDisposed = true;

@@ -2,7 +2,6 @@ namespace Fenritor.Obtadex
 {
     using Enums;
     using Fenritor.Obtadex.Collections;
-    using Fenritor.Obtadex.Collections.DocClasses;
     using Fenritor.Obtadex.Helpers;
     using Fenritor.Obtadex.Helpers.Dispatch;
     using Fenritor.Obtadex.Interfaces;
@@ -15,7 +14,7 @@ namespace Fenritor.Obtadex
     /// <summary>
     /// Represents a collection of documents opened by an <see cref="Application"/> instance.
     /// </summary>
-    public class Documents : IDocuments
+    public class Documents : IDocuments, IEnumerable<Document>, IDispatchCollection<Document>, IDisposableDispatcher
     {
         #region Dispatcher IDs
         private static int _dispCount = 1;
@@ -273,7 +272,7 @@ namespace Fenritor.Obtadex
 
             if (this._iDocuments != null)
             {
-                Marshal.ReleaseComObject(this._iDocuments);
+                if (Marshal.IsComObject(this._iDocuments)) Marshal.ReleaseComObject(this._iDocuments);
                 this._iDocuments = null;
             }
 

@@ -20,7 +20,7 @@ namespace Fenritor.Obtadex
 	/// Abstract: instances exist only through derived classes, which hand their dispatch pointer to
 	/// the protected constructor.
 	/// </summary>
-	public abstract class DrawObject : IDrawObject
+	public abstract class DrawObject : IDrawObject, IDisposableDispatcher
 	{
 		/// <summary>
 		/// Dispatch ids that address each member on the wrapped object. They are static and not
@@ -284,7 +284,7 @@ namespace Fenritor.Obtadex
 				// Marshal.ReleaseComObject decrements the runtime callable wrapper's count. Any
 				// other .NET reference to the same COM object shares that wrapper and is affected
 				// as well.
-				Marshal.ReleaseComObject(Dispatcher);
+				if (Marshal.IsComObject(Dispatcher)) Marshal.ReleaseComObject(Dispatcher);
 				_iDocObject = null;
 			}
 

@@ -484,7 +484,7 @@ namespace Fenritor.Obtadex
             }
             if (_iFormat != null)
             {
-                Marshal.ReleaseComObject(_iFormat);
+                if (Marshal.IsComObject(_iFormat)) Marshal.ReleaseComObject(_iFormat);
                 _iFormat = null;
             }
             IsDisposed = true;

@@ -64,7 +64,7 @@ namespace Fenritor.Obtadex
             }
             if (_iFormatSystem != null)
             {
-                Marshal.ReleaseComObject(_iFormatSystem);
+                if (Marshal.IsComObject(_iFormatSystem)) Marshal.ReleaseComObject(_iFormatSystem);
                 _iFormatSystem = null;
             }
             IsDisposed = true;

@@ -83,7 +83,7 @@ namespace Fenritor.Obtadex {
       // Setting the field to null means Dispatcher returns null afterwards, and later member calls
       // pass null to DispatchUtility.
       if (_iRfTag != null) {
-        Marshal.ReleaseComObject(_iRfTag);
+        if (Marshal.IsComObject(_iRfTag)) Marshal.ReleaseComObject(_iRfTag);
         _iRfTag = null;
       }
 
@@ -627,7 +627,7 @@ namespace Fenritor.Obtadex {
       _blocksList.Clear();
 
       if (_iRfTagBlock != null) {
-        Marshal.ReleaseComObject(_iRfTagBlock);
+        if (Marshal.IsComObject(_iRfTagBlock)) Marshal.ReleaseComObject(_iRfTagBlock);
         _iRfTagBlock = null;
       }
 
@@ -788,7 +788,7 @@ namespace Fenritor.Obtadex {
     private void Dispose(Boolean disposing) {
       if (_disposed) return;
       if (_iRfTagProperty != null) {
-        Marshal.ReleaseComObject(_iRfTagProperty);
+        if (Marshal.IsComObject(_iRfTagProperty)) Marshal.ReleaseComObject(_iRfTagProperty);
         _iRfTagProperty = null;
       }
       _disposed = true;

@@ -130,7 +130,7 @@ namespace Fenritor.Obtadex
         {
             IDispatch categoriesArray = DispatchUtility.InvokeMember<IDispatch>(_iLabelArchive, _dispGetCategories);
             string[] array = DispatchUtility.StringsToArray(categoriesArray);
-            Marshal.ReleaseComObject(categoriesArray);
+            if (Marshal.IsComObject(categoriesArray)) Marshal.ReleaseComObject(categoriesArray);
             return array;
         }
         internal void Dispose()
@@ -141,7 +141,7 @@ namespace Fenritor.Obtadex
             }
             if (_iLabelArchive != null)
             {
-                Marshal.ReleaseComObject(_iLabelArchive);
+                if (Marshal.IsComObject(_iLabelArchive)) Marshal.ReleaseComObject(_iLabelArchive);
                 _iLabelArchive = null;
             }
             IsDisposed = true;

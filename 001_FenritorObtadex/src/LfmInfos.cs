@@ -201,7 +201,7 @@ namespace Fenritor.Obtadex
             {
                 // Decrements the runtime callable wrapper's reference count. The underlying COM
                 // object is freed only when that count reaches zero.
-                Marshal.ReleaseComObject(_iLfmInfos);
+                if (Marshal.IsComObject(_iLfmInfos)) Marshal.ReleaseComObject(_iLfmInfos);
                 _iLfmInfos = null;
             }
 

@@ -195,7 +195,7 @@ namespace Fenritor.Obtadex
         {
             if (_iLogFile != null)
             {
-                Marshal.ReleaseComObject(_iLogFile);
+                if (Marshal.IsComObject(_iLogFile)) Marshal.ReleaseComObject(_iLogFile);
                 _iLogFile = null;
             }
         }

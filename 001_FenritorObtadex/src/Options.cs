@@ -392,7 +392,7 @@ namespace Fenritor.Obtadex
         {
             if (_iOptions != null)
             {
-                RuntimeInvocation.ReleaseComObject(_iOptions);
+                if (RuntimeInvocation.IsComObject(_iOptions)) RuntimeInvocation.ReleaseComObject(_iOptions);
                 _iOptions = null;
             }
         }

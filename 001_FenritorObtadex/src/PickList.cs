@@ -16,7 +16,7 @@ using Fenritor.Obtadex.Interfaces;
 
 namespace Fenritor.Obtadex
 {
-    public class PickList : IPickList
+    public class PickList : IPickList, IEnumerable<string>, IDisposableDispatcher
     {
 
         #region Dispach Id
@@ -252,7 +252,7 @@ namespace Fenritor.Obtadex
             {
                 // ReleaseComObject decrements the runtime callable wrapper's reference count.
                 // Clearing the field afterwards makes Dispatcher return null.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(this._iPickList);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(this._iPickList)) System.Runtime.InteropServices.Marshal.ReleaseComObject(this._iPickList);
                 this._iPickList = null;
             }
 

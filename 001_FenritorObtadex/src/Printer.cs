@@ -359,7 +359,7 @@ namespace Fenritor.Obtadex
         /// <param name="strPortName">the name of the printer's port</param>
         /// <param name="bDirectAccess">true for direct access mode, suppressing conversion to text</param>
         /// <param name="flags">special flags for this operation</param>
-        public bool SwitchToEx(string strPrinterName, string strPortName = "", bool bDirectAccess = false, Fenritor.Obtadex.Helpers.enumSwitchToExFlags flags = enumSwitchToExFlags.lppxNull)
+        public bool SwitchToEx(string strPrinterName, string strPortName = "", bool bDirectAccess = false, Fenritor.Obtadex.enumSwitchToExFlags flags = enumSwitchToExFlags.lppxNull)
         {
             return DispatchUtility.InvokeMember<bool>(this._iPrinter, _dispSwitchToEx, strPrinterName, strPortName, bDirectAccess, (int)flags);
         }
@@ -378,7 +378,7 @@ namespace Fenritor.Obtadex
         /// </summary>
         /// <param name="name">parameter name</param>
         /// <returns>isn the value of the parameter</returns>
-        public T? GetParameter<T>(Fenritor.Obtadex.Helpers.PrinterSettings name) where T : struct
+        public T? GetParameter<T>(Fenritor.Obtadex.PrinterSettings name) where T : struct
         {
             Object[] parms = new Object[] { (int)name, new VariantWrapper(new Object()) };
             if (!DispatchUtility.InvokeMember<bool>(this._iPrinter, _dispGetParameter, parms)) return null;
@@ -924,7 +924,7 @@ namespace Fenritor.Obtadex
             if (this.IsDisposed) return;
             if (this._iPrinter != null)
             {
-                Marshal.ReleaseComObject(this._iPrinter);
+                if (Marshal.IsComObject(this._iPrinter)) Marshal.ReleaseComObject(this._iPrinter);
                 this._iPrinter = null;
             }
             this.IsDisposed = true;

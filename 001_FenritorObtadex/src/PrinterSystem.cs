@@ -229,8 +229,8 @@ namespace Fenritor.Obtadex
                                 ? Convert.ToBoolean(rawClients.GetValue(j, 6))
                                 : false,
                             rawClients.GetUpperBound(1) >= 7
-                                ? new DateTime(1970, 1, 1).AddSeconds((long)rawClients.GetValue(j, 7))
-                                : new DateTime(1970, 1, 1));
+                                ? new System.DateTime(1970, 1, 1).AddSeconds((long)rawClients.GetValue(j, 7))
+                                : new System.DateTime(1970, 1, 1));
                 }
 
                 PrinterLicenseInfo p = new PrinterLicenseInfo(
@@ -310,7 +310,7 @@ namespace Fenritor.Obtadex
             {
                 // Releases this wrapper's reference on the COM object. Clearing the field
                 // afterwards stops any later use of the released object.
-                Marshal.ReleaseComObject(this._iPrinterSystem);
+                if (Marshal.IsComObject(this._iPrinterSystem)) Marshal.ReleaseComObject(this._iPrinterSystem);
                 this._iPrinterSystem = null;
             }
             this.IsDisposed = true;

@@ -7,7 +7,7 @@ using Fenritor.Obtadex.Interfaces;
 
 namespace Fenritor.Obtadex
 {
-	public class ProductInfos : IProductInfos
+	public class ProductInfos : IProductInfos, IDisposableDispatcher
 	{
 		#region CTORs_DTOR
 
@@ -246,7 +246,7 @@ namespace Fenritor.Obtadex
 
 			if (this._iProductInfos != null)
 			{
-				Marshal.ReleaseComObject(this._iProductInfos);
+				if (Marshal.IsComObject(this._iProductInfos)) Marshal.ReleaseComObject(this._iProductInfos);
 				this._iProductInfos = null;
 			}
 

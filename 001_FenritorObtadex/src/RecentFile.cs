@@ -7,7 +7,7 @@ using Fenritor.Obtadex.Interfaces;
 
 namespace Fenritor.Obtadex
 {
-	public class RecentFile : IRecentFile
+	public class RecentFile : IRecentFile, IDisposableDispatcher
 	{
 		#region CTORs_DTOR
 
@@ -84,7 +84,7 @@ namespace Fenritor.Obtadex
 
 			if (this.Dispatcher != null)
 			{
-				Marshal.ReleaseComObject(this.Dispatcher);
+				if (Marshal.IsComObject(this.Dispatcher)) Marshal.ReleaseComObject(this.Dispatcher);
 				this._iRecentFile = null;
 			}
 

@@ -195,7 +195,7 @@ namespace Fenritor.Obtadex
 
             if (null != _iRecentFiles)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_iRecentFiles);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(_iRecentFiles)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_iRecentFiles);
                 _iRecentFiles = null;
             }
 

@@ -247,7 +247,7 @@ namespace Fenritor.Obtadex
             _shapesList.Clear();
 
             if (null != _iShapes) {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_iShapes);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(_iShapes)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_iShapes);
                 _iShapes = null;
             }
             IsDisposed = true;

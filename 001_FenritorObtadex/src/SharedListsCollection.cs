@@ -193,7 +193,7 @@ namespace Fenritor.Obtadex
 
             if (null != _iSharedListsCollection)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_iSharedListsCollection);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(_iSharedListsCollection)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_iSharedListsCollection);
                 _iSharedListsCollection = null;
             }
 

@@ -17,7 +17,7 @@ namespace Fenritor.Obtadex
     /// <summary>
     /// Wraps a shared counter whose name and value are both exchanged as strings.
     /// </summary>
-    public class SharedCounter : ISharedCounter
+    public class SharedCounter : ISharedCounter, IDisposableDispatcher
     {
         #region Dispach Id
 
@@ -134,7 +134,7 @@ namespace Fenritor.Obtadex
             {
                 // Releases the runtime callable wrapper's reference. Clearing the field means
                 // Dispatcher returns null afterwards.
-                Marshal.ReleaseComObject(this._iSharedCounter);
+                if (Marshal.IsComObject(this._iSharedCounter)) Marshal.ReleaseComObject(this._iSharedCounter);
                 this._iSharedCounter = null;
             }
 
@@ -147,7 +147,7 @@ namespace Fenritor.Obtadex
     /// <summary>
     /// Wraps a shared form object, with the same structure and dispatch ids as SharedCounter.
     /// </summary>
-    public class SharedForm : ISharedForm
+    public class SharedForm : ISharedForm, IDisposableDispatcher
     {
         #region Dispach Id
 
@@ -256,7 +256,7 @@ namespace Fenritor.Obtadex
             {
                 // Decrements the wrapper's reference count and then drops the field, so a second
                 // Dispose finds nothing to release.
-                Marshal.ReleaseComObject(this._iSharedForm);
+                if (Marshal.IsComObject(this._iSharedForm)) Marshal.ReleaseComObject(this._iSharedForm);
                 this._iSharedForm = null;
             }
 
@@ -270,7 +270,7 @@ namespace Fenritor.Obtadex
     /// Wraps a shared free variable. Unlike the counter and form, it keeps its disposed state in an
     /// auto-property with an internal setter.
     /// </summary>
-    public class SharedFree : ISharedFree
+    public class SharedFree : ISharedFree, IDisposableDispatcher
     {
         #region Private Fields
 
@@ -374,7 +374,7 @@ namespace Fenritor.Obtadex
 
             if (this._iSharedFree != null)
             {
-                Marshal.ReleaseComObject(this._iSharedFree);
+                if (Marshal.IsComObject(this._iSharedFree)) Marshal.ReleaseComObject(this._iSharedFree);
                 this._iSharedFree = null;
             }
 
@@ -388,7 +388,7 @@ namespace Fenritor.Obtadex
     /// Wraps a shared list and exposes only its Value. Its constructor sits after the disposal
     /// members but works like the others.
     /// </summary>
-    public class SharedList : ISharedList
+    public class SharedList : ISharedList, IDisposableDispatcher
     {
         #region Private Fields
 
@@ -467,7 +467,7 @@ namespace Fenritor.Obtadex
             {
                 // Releases the automation reference and clears the field, which makes repeat calls
                 // harmless.
-                Marshal.ReleaseComObject(this._iSharedList);
+                if (Marshal.IsComObject(this._iSharedList)) Marshal.ReleaseComObject(this._iSharedList);
                 this._iSharedList = null;
             }
 

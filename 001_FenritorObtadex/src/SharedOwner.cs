@@ -77,7 +77,7 @@ namespace Fenritor.Obtadex
 
 				if (_iSharedOwner != null)
 				{
-					Marshal.ReleaseComObject(_iSharedOwner);
+					if (Marshal.IsComObject(_iSharedOwner)) Marshal.ReleaseComObject(_iSharedOwner);
 					_iSharedOwner = null;
 				}
 

@@ -121,7 +121,7 @@ public string VariableName
 
             if (_iTextString != null)
             {
-                Marshal.ReleaseComObject(_iTextString);
+                if (Marshal.IsComObject(_iTextString)) Marshal.ReleaseComObject(_iTextString);
                 _iTextString = null;
             }
 

@@ -260,7 +260,7 @@ namespace Fenritor.Obtadex
                 // ReleaseComObject decrements the runtime callable wrapper's reference count;
                 // setting the field to null afterwards keeps this wrapper from touching the
                 // released object.
-                Marshal.ReleaseComObject(_iVariable);
+                if (Marshal.IsComObject(_iVariable)) Marshal.ReleaseComObject(_iVariable);
                 _iVariable = null;
             }
 

@@ -12,7 +12,7 @@ namespace Fenritor.Obtadex
     /// <summary>
     /// This class implements collection of lists.
     /// </summary>
-    public class Variables : IVariables
+    public class Variables : IVariables, IDispatchCollection<Variable>, IDisposableDispatcher
     {
         /// <summary>
         /// Free variables disp DISPID.
@@ -433,7 +433,7 @@ namespace Fenritor.Obtadex
 
             if (_iVariables != null)
             {
-                Marshal.ReleaseComObject(_iVariables);
+                if (Marshal.IsComObject(_iVariables)) Marshal.ReleaseComObject(_iVariables);
                 _iVariables = null;
             }
 

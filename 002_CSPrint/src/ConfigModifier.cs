@@ -54,7 +54,7 @@ internal class ConfigModifier
     {
         var pathSplit = path.Split('\\', '/').ToList();
         pathSplit.RemoveAt(pathSplit.Count - 1);
-        var directory = string.Join("\\", pathSplit);
+        var directory = string.Join(Path.DirectorySeparatorChar.ToString(), pathSplit);
         if (!string.IsNullOrEmpty(directory))
         {
             Directory.CreateDirectory(directory);

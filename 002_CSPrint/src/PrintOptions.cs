@@ -116,7 +116,7 @@ public class PrintOptions
 
     private void ParseArgument(string argument)
     {
-        argument = argument.Replace("/", string.Empty);
+        argument = argument.TrimStart('/');
         var splitArg = argument.Split('=');
         var inputFlag = splitArg[0].ToUpper();
 

@@ -60,7 +60,7 @@ namespace CSPrint
             {
                 try
                 {
-                    Document doc = _netApp.Documents.Open(_options.LabelPath, ReadOnly: true);
+                    Document doc = _netApp.Documents.Open(_options.LabelPath, readOnly: true);
                     _logger.Debug("Label {LabelName} opened", _options.LabelPath);
 
                     if (!SetPrinter(doc))
@@ -125,7 +125,7 @@ namespace CSPrint
             _logger.Information("Fetching printers from Obtadex and checking if provided printer '{PrinterName}' exists", _options.PrinterName);
             string[] printerList = _netApp
                 .PrinterSystem
-                .Printers(KindOfPrinters.kpPhysicalPrinters)
+                .Printers(KindOfPrinters.AllPrinters)
                 .Select(x => x.ToLower())
                 .ToArray();
 
@@ -174,7 +174,7 @@ namespace CSPrint
 
             if (errorCode == 0)
             {
-                doc.Printer.SwitchToEx(newPrinterName, Flags: 0);
+                doc.Printer.SwitchToEx(newPrinterName, flags: 0);
             }
             errorCode = _netApp.GetLastError();
 
@@ -413,7 +413,7 @@ namespace CSPrint
         {
             if (_netApp.Documents.Count > 0)
             {
-                _netApp.Documents.CloseAll(SaveChanges: false);
+                _netApp.Documents.CloseAll(bSave: false);
             }
             if (IsDestroyNetApp)
             {

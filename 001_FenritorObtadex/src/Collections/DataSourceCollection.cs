@@ -146,7 +146,7 @@ public abstract class DataSourceCollection<T> : IObjectCollection<T>, IEnumerabl
 		_dataSourceList.Clear();
 		if (_iDispCollection != null)
 		{
-			Marshal.ReleaseComObject(_iDispCollection);
+			if (Marshal.IsComObject(_iDispCollection)) Marshal.ReleaseComObject(_iDispCollection);
 			_iDispCollection = null;
 		}
 		IsDisposed = true;

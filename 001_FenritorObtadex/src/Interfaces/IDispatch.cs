@@ -5,6 +5,8 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
+using DISPPARAMS = System.Runtime.InteropServices.ComTypes.DISPPARAMS;
+using EXCEPINFO = System.Runtime.InteropServices.ComTypes.EXCEPINFO;
 using System.Runtime.CompilerServices; // MethodImpl Attribute
 
 namespace Fenritor.Obtadex.Interfaces

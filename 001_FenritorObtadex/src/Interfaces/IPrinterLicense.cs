@@ -16,9 +16,9 @@ namespace Fenritor.Obtadex.Interfaces
 		public string ResourceName { get; }
 		public bool IsCurrentClient { get; }
 		public bool IsPermanent { get; }
-		public DateTime TimeLastUsed { get; }
+		public System.DateTime TimeLastUsed { get; }
 
-		internal PrinterLicenseClient(string computerName,string installationID, string userName,string resourceUrl, string resourceName, bool isCurrentClient, bool isPermanent,DateTime timeLastUsed)
+		internal PrinterLicenseClient(string computerName,string installationID, string userName,string resourceUrl, string resourceName, bool isCurrentClient, bool isPermanent,System.DateTime timeLastUsed)
 		{
 			ComputerName = computerName;
 			UserName = userName;
@@ -47,7 +47,7 @@ namespace Fenritor.Obtadex.Interfaces
 		/// Takes the earliest time across the clients. Min on an empty array throws
 		/// InvalidOperationException, so reading this property needs at least one client.
 		/// </summary>
-		public DateTime TimeLastUsed => Сlients.Min(c=> c.TimeLastUsed);
+		public System.DateTime TimeLastUsed => Сlients.Min(c=> c.TimeLastUsed);
 
 		internal PrinterLicenseInfo(string resourceUrl,string resourceName,string licenseLock,PrinterLicenseClient[] clients)
 		{

@@ -8,6 +8,7 @@ using System;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using Fenritor.Obtadex.Interfaces;
 
 namespace Fenritor.Obtadex.Interop
 {

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
+using Fenritor.Obtadex.Interfaces;
 namespace Fenritor.Obtadex.Interop {
 	/// <summary>
 	/// IRecentFiles is a dispatch-only COM interface, since InterfaceType 2 is

@@ -1,6 +1,7 @@
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
+using Fenritor.Obtadex.Interfaces;
 namespace Fenritor.Obtadex.Interop {
 	/// <summary>
 	/// ISelectedDocObjects is also dispatch-only, so its member order in this file does not matter;

@@ -1,6 +1,7 @@
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
+using Fenritor.Obtadex.Interfaces;
 namespace Fenritor.Obtadex.Interop {
 	/// <summary>
 	/// IShape is dispatch-only, so each property and method binds by DispId and a wrong DispId

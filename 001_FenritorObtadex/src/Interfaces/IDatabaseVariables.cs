@@ -1,0 +1,9 @@
+/*
+ * The database variables of a document, a keyed collection of free variables.
+ */
+namespace Fenritor.Obtadex.Interfaces
+{
+    public interface IDatabaseVariables : IObjectCollection<Free>
+    {
+    }
+}

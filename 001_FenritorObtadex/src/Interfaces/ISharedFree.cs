@@ -1,0 +1,9 @@
+/*
+ * A shared free variable: a named shared object with a value.
+ */
+namespace Fenritor.Obtadex.Interfaces
+{
+    public interface ISharedFree : ISharedObject
+    {
+    }
+}
