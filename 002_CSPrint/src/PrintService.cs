@@ -362,7 +362,7 @@ namespace CSPrint
                 _logger.Error(ErrorMessage);
                 return false;
             }
-            if (!int.TryParse(_options.SerialQty, out _) && !int.TryParse(_options.LabelCpy, out _))
+            if (!int.TryParse(_options.SerialQty, out _) || !int.TryParse(_options.LabelCpy, out _))
             {
                 ErrorMessage = $"Invalid label quantity '{_options.SerialQty}', '{_options.LabelCpy}'";
                 _logger.Error(ErrorMessage);

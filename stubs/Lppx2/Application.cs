@@ -5,7 +5,8 @@
  * "prints" by appending what would be printed to a text file named after the printer's port in
  * its spool folder. Its settings file (Lppx2/settings.ini beside this assembly, or the file named
  * by the LPPX2_SETTINGS environment variable) names the spool and data-link (OLEDBCnx) folders and
- * the printers and ports it starts with.
+ * the printers and ports it starts with; beside it, it writes the user settings file that
+ * Options.DefaultUserSettingsPath names.
  */
 using System;
 using System.Collections.Generic;
@@ -49,7 +50,10 @@ namespace Lppx2
                 .Concat(Settings["WindowsPrinter"].Select(p => NewPrinter(p, true))).ToList();
             Ports = Settings["Port"].Union(Printers.Select(p => p.Port)).ToList();
             Values[DispEnableEvents] = true;
-            Get<AutomationObject>(12).Write(17, SettingsPath);
+            // The user settings file callers read names the folders in full, as the application writes it.
+            var userSettings = Path.ChangeExtension(SettingsPath, ".user.ini");
+            File.WriteAllLines(userSettings, new[] { "OLEDBCnx=" + Folder("OLEDBCnx"), "Spool=" + Folder("Spool") });
+            Get<AutomationObject>(12).Write(17, userSettings);
             Get<AutomationObject>(24).Write(9, Settings["DefaultPrinter"].FirstOrDefault() ?? Printers.FirstOrDefault()?.Name ?? "");
         }
 

@@ -58,7 +58,8 @@ namespace Lppx2
             var document = NewDocument(documents, Path.GetFileName(path));
             document.Write(DocFullName, Path.GetFullPath(path));
             document.Write(10, readOnly);
-            foreach (var line in File.ReadAllLines(path).Where(l => l.Contains("=") && !l.StartsWith(";")))
+            // The database line goes last, so that its first record reaches the database variables.
+            foreach (var line in File.ReadAllLines(path).Where(l => l.Contains("=") && !l.StartsWith(";")).OrderBy(l => l.StartsWith("Database=")))
             {
                 var key = line.Substring(0, line.IndexOf('=')).Trim();
                 var value = line.Substring(line.IndexOf('=') + 1).Trim();
