@@ -23,7 +23,7 @@ namespace Fenritor.Obtadex {
     /// Member IDs read or written as properties through GetProperty and SetProperty.
     /// </summary>
     private static Int32 _dispName = 1;
-    private static Int32 _dispID = 34;
+    private static Int32 _dispID = 2;
     private static Int32 _dispPropertyCount = 3;
     private static Int32 _dispBlockCount = 4;
     private static Int32 _dispLastDataBlock = 14;

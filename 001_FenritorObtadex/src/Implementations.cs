@@ -284,7 +284,9 @@ namespace Fenritor.Obtadex {
 
     /// <inheritdoc cref="IRfTag.DeleteBlock" />
     public Int32 DeleteBlock(Int32 index, Int32 range) {
-      // Shifts the caller's zero-based index up by one, so DeleteBlock(0, r) sends 1.
+      // Shifts the caller's zero-based index up by one, so DeleteBlock(0, r) sends 1. The blocks
+      // after it move down, so the wrappers kept by index no longer match.
+      _blocks.Clear();
       return DispatchUtility.InvokeMember<Int32>(this._iRfTag, RfTag._dispDeleteBlock, index + 1, range);
     }
 

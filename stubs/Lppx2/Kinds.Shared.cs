@@ -64,6 +64,7 @@ namespace Lppx2
                 .Method(263, "Refresh", (o, a) => SharedRefresh(o.Parent)).Method(264, "Write", (o, a) => SharedWrite(o.Parent));
             Kind.Declare("SharedList").Named(SharedValue).Props("258 Value S");
 
+            // RFTagList: the tag types NewRFTag takes, in the order of their ids. A document holds one tag.
             Kind.Get("Document")
                 .Method(36, "RFTagList", (o, a) => string.Join(",", RfTagTypes.Keys))
                 .Method(37, "NewRFTag", (o, a) => NewRfTag(o, Convert.ToInt32(a[0])))
