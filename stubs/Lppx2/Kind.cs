@@ -30,6 +30,7 @@ namespace Lppx2
             ['b'] = typeof(bool), ['i'] = typeof(int), ['s'] = typeof(short), ['u'] = typeof(uint),
             ['f'] = typeof(float), ['l'] = typeof(long), ['S'] = typeof(string), ['o'] = typeof(object),
             ['D'] = typeof(object),
+            ['m'] = typeof(decimal),
         };
 
         public readonly string Name;
