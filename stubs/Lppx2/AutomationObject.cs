@@ -149,9 +149,11 @@ namespace Lppx2
                     variant = answers[index] = Marshal.ReadIntPtr(variant, 8);
                 args[index] = Marshal.GetObjectForNativeVariant(variant);
             }
+            // A method call starts with no last error; the error it reports is shown as a message (MsgBoxInvoked, answered OK).
+            bool clears = wFlags == DispatchMethod && member.Call != null && !App.KeepsLastError(this, dispIdMember);
             try
             {
-                if (wFlags == DispatchMethod && member.Call != null && !App.KeepsLastError(this, dispIdMember))
+                if (clears)
                     App.LastError = 0;
                 pVarResult = Run(member, wFlags, args);
                 for (int i = 0; i < args.Length; i++)
@@ -159,6 +161,8 @@ namespace Lppx2
                     if (answers[i] != IntPtr.Zero)
                         Marshal.GetNativeVariantForObject(args[i], answers[i]);
                 }
+                if (clears && App.LastError != 0)
+                    App.Raise(5, 1, (int)App.LastError, App.LastMessage);
                 return 0;
             }
             catch (Exception e)
@@ -166,6 +170,7 @@ namespace Lppx2
                 if (e is TargetInvocationException && e.InnerException != null)
                     e = e.InnerException;
                 App.Fail((e as HostException)?.Code ?? 1, e.Message);
+                App.Raise(5, 1, (int)App.LastError, e.Message);
                 pExcepInfo.bstrDescription = e.Message;
                 pExcepInfo.scode = DispEException;
                 return DispEException;
