@@ -95,7 +95,7 @@ namespace Lppx2
             return File.ReadAllLines(path);
         }
 
-        /// <summary>Reads the lines of a label into a document (opened, or inserted into).</summary>
+        /// <summary>Reads the lines of a label into a document (opened, or inserted into: a variable of the same name takes the value).</summary>
         private static void Load(AutomationObject document, string[] lines)
         {
             foreach (var line in lines.Where(l => l.Contains("=") && !l.StartsWith(";")))
@@ -106,7 +106,7 @@ namespace Lppx2
                 if (path2[0] == "Database")
                     SelectDatabase(document, value);
                 else if (path2[0] == "Variable" && path2.Length == 3)
-                    AddVariable(document, (DataSourceType)Enum.Parse(typeof(DataSourceType), path2[1]), path2[2]).Write(VarValue, value);
+                    (AllVariables(document).FirstOrDefault(v => v.Name == path2[2]) ?? AddVariable(document, (DataSourceType)Enum.Parse(typeof(DataSourceType), path2[1]), path2[2])).Write(VarValue, value);
                 else if (path2[0] == "Variable")
                     Navigate(FindVariable(document, path2[2]), path2.Skip(3).ToArray(), (target, member) => target.Write(member.Id, value));
                 else

@@ -1,0 +1,105 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using Fenritor.Obtadex;
+using Fenritor.Obtadex.Enums;
+using Xunit;
+
+namespace Tests
+{
+    public class DocumentTests
+    {
+        [Fact]
+        public void DocumentsOpenAddAndCloseLabels()
+        {
+            using var host = new Host();
+            var app = new Application();
+            var docs = app.Documents;
+            docs.Add("New");
+            Assert.True(docs.Open(host.Path_("sample.lab"), readOnly: true).ReadOnly);
+            docs.Import(host.Path_("products.lab"), "lab");
+            docs.SelectOpen(host.Path_("sample.lab"), IntPtr.Zero);
+            var streamed = docs.OpenFromStream(File.ReadAllBytes(host.Path_("sample.lab")), "streamed.lab");
+            Assert.Equal("Widget", streamed.Variables["PRODUCT"].Value);
+            Assert.Throws<ArgumentException>(() => docs.OpenFromCloud(CloudPluginDriveId.OneDrive, "me@example.com", "labels/sample.lab"));
+            Assert.Equal((int)enumErrorCode.lppxErrorFileNotFoundLab, app.GetLastError());
+            Assert.Equal(5, docs.Count);
+            Assert.Equal("New", docs[0].Name);
+            Assert.Same(streamed, docs["streamed.lab"]);
+            Assert.Same(streamed, app.ActiveDocument);
+            Assert.Equal("New sample.lab products.lab sample.lab streamed.lab", string.Join(" ", docs.Select(d => d.Name)));
+            Assert.Null(docs[5]);
+            Assert.Throws<ArgumentException>(() => docs["other.lab"]);
+            docs.SaveAll();
+            Assert.True(File.Exists(host.Path_("New.lab")));
+            docs.CloseAll();
+            Assert.Equal(0, docs.Count);
+            Assert.Null(app.ActiveDocument);
+            app.Quit();
+        }
+    
+        [Fact]
+        public void DocumentSavesWhatWasSetAndOpensItAgain()
+        {
+            using var host = new Host();
+            var app = new Application();
+            var doc = app.Documents.Open(host.Path_("sample.lab"));
+            doc.ViewMode = ViewModeType.Value;
+            doc.WindowState = enumWindowState.lppxMaximized;
+            doc.TriggerForm = TriggerFormType.ForEachLabel;
+            doc.ViewOrientation = RotationType.UpsideDown;
+            doc.HorzPrintOffset = 12;
+            doc.LayersPrinted = enumLayers.lppxLayerBody1;
+            doc.PrintName = "job";
+            doc.Rotate(90);
+            doc.Passwords("owner", "print");
+            Assert.Equal(0, doc.Insert(host.Path_("products.lab")));
+            Assert.Equal(4, doc.Variables.Count);
+            ((Free)doc.Variables["PRODUCT"]).FormPrompt = "Product?";
+            Assert.Equal(0, doc.SaveAs(host.Path_("copy.lab")));
+            Assert.Equal("copy.lab", doc.Name);
+            doc.Close(false);
+            var other = app.Documents.Add("Other");
+            var copy = app.Documents.Open(host.Path_("copy.lab"), readOnly: true);
+            Assert.Equal((ViewModeType.Value, enumWindowState.lppxMaximized, TriggerFormType.ForEachLabel, RotationType.NinetyDegreesLeft, 12, enumLayers.lppxLayerBody1, "job"),
+                (copy.ViewMode, copy.WindowState, copy.TriggerForm, copy.ViewOrientation, copy.HorzPrintOffset, copy.LayersPrinted, copy.PrintName));
+            Assert.Equal("Product?", ((Free)copy.Variables["PRODUCT"]).FormPrompt);
+            Assert.Equal((int)enumErrorCode.lppxErrorReadonlyOpenDismissed, copy.Save());
+            other.Activate();
+            Assert.Same(other, app.ActiveDocument);
+            other.Close(true);
+            Assert.True(File.Exists(host.Path_("Other.lab")));
+            Assert.Throws<ArgumentException>(() => copy.Insert(host.Path_("missing.lab")));
+            app.Quit();
+        }
+
+        [Fact]
+        public void PrintingAppendsToThePortAndImagesAreBlankLabels()
+        {
+            using var host = new Host();
+            var app = new Application();
+            var doc = app.Documents.Open(host.Path_("sample.lab"));
+            doc.Format.LabelWidth = 400;
+            doc.Format.LabelHeight = 200;
+            Assert.Equal(0, doc.PrintLabel(2, 2));
+            Assert.Equal(0, doc.PrintDocument(1));
+            Assert.True(doc.PrintDocumentEx(1, 1, 1, 1, 1, 0, 1, enumPrintMode.PrintModeDirect, ""));
+            Assert.Equal(0, doc.FormFeed());
+            Assert.True(doc.PrintLabelToPDF(host.Path_("out.pdf"), 3));
+            var merged = app.Documents.Open(host.Path_("products.lab"));
+            Assert.Equal(0, merged.Merge(1));
+            var spool = host.Spool("LPT1:");
+            Assert.Equal(new[] { "PrintLabel", "PrintDocument", "PrintDocumentEx", "FormFeed", "Merge" }, spool.Split('\n').Where(l => !l.StartsWith(" ") && l != "").Select(l => l.Split(' ')[0]));
+            Assert.Equal(4 + 1 + 1 + 3, spool.Split(new[] { "LOT=A100" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("  SKU=1002", spool);
+            Assert.Equal(3, File.ReadAllText(host.Path_("out.pdf")).Split(new[] { "PRODUCT=Widget" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(new Size(4, 2), doc.GetPreview(true, true, 100).Size);
+            Assert.True(doc.CopyToClipboard());
+            Assert.Equal(new Size(8, 4), Image.FromFile(doc.CopyImageToFile(BitsPerPixel.Bits8, ImageFormat.Png, 0, 200, host.Path_("label.png"))).Size);
+            doc.Printer.Name = "Nowhere";
+            Assert.Equal((short)enumErrorCode.lppxErrorPrinterNotFound, doc.PrintLabel(1));
+            app.Quit();
+        }
+    }
+}
