@@ -20,7 +20,7 @@ namespace Tests
             Assert.True(docs.Open(host.Path_("sample.lab"), readOnly: true).ReadOnly);
             docs.Import(host.Path_("products.lab"), "lab");
             docs.SelectOpen(host.Path_("sample.lab"), IntPtr.Zero);
-            var streamed = docs.OpenFromStream(File.ReadAllBytes(host.Path_("sample.lab")), "streamed.lab");
+            var streamed = docs.OpenFromStream(new MemoryStream(File.ReadAllBytes(host.Path_("sample.lab"))), "streamed.lab");
             Assert.Equal("Widget", streamed.Variables["PRODUCT"].Value);
             Assert.Throws<ArgumentException>(() => docs.OpenFromCloud(CloudPluginDriveId.OneDrive, "me@example.com", "labels/sample.lab"));
             Assert.Equal((int)enumErrorCode.lppxErrorFileNotFoundLab, app.GetLastError());

@@ -32,7 +32,7 @@ namespace Lppx2
                 .Method(7, "Open", (o, a) => Open(o, (string)a[0], a.Length > 1 && Convert.ToBoolean(a[1])))
                 .Method(10, "Import", (o, a) => Open(o, (string)a[0], false))
                 .Method(11, "SelectOpen", (o, a) => Open(o, (string)a[0], false))
-                .Method(12, "OpenFromStream", (o, a) => Open(o, (string)a[1], "", Encoding.UTF8.GetString((byte[])a[0]).Split('\n'), Convert.ToBoolean(a[2])))
+                .Method(12, "OpenFromStream", (o, a) => Open(o, (string)a[1], "", (a[0] is Stream stream ? new StreamReader(stream).ReadToEnd() : Encoding.UTF8.GetString((byte[])a[0])).Split('\n'), Convert.ToBoolean(a[2])))
                 .Method(16, "OpenFromCloud", (o, a) => throw new HostException((int)enumErrorCode.lppxErrorFileNotFoundLab, "Could not find label document file " + a[2] + " on cloud drive " + (CloudPluginDriveId)Convert.ToInt32(a[0])))
                 .Method(8, "SaveAll", (o, a) => { o.Items.ForEach(d => Save(d, d.Get<string>(DocFullName))); return null; })
                 .Method(9, "CloseAll", (o, a) => { CloseAll(o, a.Length > 0 && Convert.ToBoolean(a[0])); return null; });
