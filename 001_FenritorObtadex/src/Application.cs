@@ -647,6 +647,11 @@ namespace Fenritor.Obtadex
     }
 
     /// <summary>
+    /// Returns the log file settings.
+    /// </summary>
+    public LogFile LogFile { get { return _logFile ?? (_logFile = new LogFile(_app.GetProperty<IDispatch>(_dispLogFile))); } }
+
+    /// <summary>
     /// Returns Product category
     /// </summary>
     public enumTypeCategories Category { get { return (enumTypeCategories)_app.GetProperty<int>(_dispCategory); } }
@@ -882,6 +887,7 @@ namespace Fenritor.Obtadex
         if (null != _labelArchive) { _labelArchive.Dispose();            _labelArchive = null; }
         if (null != _dialogs) { _dialogs.Dispose();                _dialogs = null; }
         if (null != _productInfos) { _productInfos.Dispose();           _productInfos = null; }
+        if (null != _logFile) { _logFile.Dispose();                _logFile = null; }
         if (null != _formatSystem) { _formatSystem.Dispose();            _formatSystem = null; }
         if (null != _sharedOwner) { _sharedOwner.Dispose();             _sharedOwner = null; }
         // The application's own COM reference is released last. Setting it to null also keeps the
