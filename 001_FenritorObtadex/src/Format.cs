@@ -105,8 +105,11 @@ namespace Fenritor.Obtadex
         public short Check(ref string error)
         {
             Type objType = _iFormat.GetType();
-            object[] args = { error };
-            short result = (short)objType.InvokeMember("Check", BindingFlags.InvokeMethod, null, _iFormat, args, new[] { new ParameterModifier(1) { [0] = true } }, null, null);
+            // Reflection finds "Check" only on a COM object; any other IDispatch is called by name.
+            object[] args = { Marshal.IsComObject(_iFormat) ? error : new VariantWrapper(error) };
+            short result = Marshal.IsComObject(_iFormat)
+                ? (short)objType.InvokeMember("Check", BindingFlags.InvokeMethod, null, _iFormat, args, new[] { new ParameterModifier(1) { [0] = true } }, null, null)
+                : DispatchUtility.InvokeMember<short>(_iFormat, "Check", args);
             error = args[0] as string;
             return result;
         }

@@ -265,13 +265,15 @@ namespace Fenritor.Obtadex
             // is kept when the call does not return S_OK.
             lockLicense = string.Empty;
 
-            var pars = new object[] { printerName, lockLicense };
+            var pars = new object[] { printerName, Marshal.IsComObject(this._iPrinterSystem) ? lockLicense : new VariantWrapper(lockLicense) };
             // Called by name through reflection rather than by dispatch ID. The ParameterModifier
             // marks argument 1 as by-reference, so the server's lock string comes back in pars[1].
-            short nRes = (short)this._iPrinterSystem.GetType().InvokeMember(
+            // Reflection finds the name only on a COM object; any other IDispatch is called by name.
+            short nRes = Marshal.IsComObject(this._iPrinterSystem) ? (short)this._iPrinterSystem.GetType().InvokeMember(
                 "UseLicensePrinter", System.Reflection.BindingFlags.InvokeMethod, null,
                 this._iPrinterSystem, pars,
-                new System.Reflection.ParameterModifier[] { new System.Reflection.ParameterModifier(2) { [1] = true } }, null, null);
+                new System.Reflection.ParameterModifier[] { new System.Reflection.ParameterModifier(2) { [1] = true } }, null, null)
+                : DispatchUtility.InvokeMember<short>(this._iPrinterSystem, "UseLicensePrinter", pars);
 
             if (nRes == 0)  // S_OK
                 lockLicense = pars[1].ToString();

@@ -138,7 +138,8 @@ namespace Lppx2
                 pExcepInfo.bstrDescription = Kind.Name + " has no member " + dispIdMember;
                 return DispEMemberNotFound;
             }
-            // Arguments arrive last-first; a by-reference one points at the variant that takes the answer.
+            // Arguments arrive last-first; a by-reference one points at the variant with its value. Mono reads
+            // no by-reference variant back, so the answer replaces the argument's own slot (NOTES.md).
             var args = new object[pDispParams.cArgs];
             var answers = new IntPtr[args.Length];
             for (int slot = 0; slot < args.Length; slot++)
@@ -146,7 +147,7 @@ namespace Lppx2
                 var variant = pDispParams.rgvarg + slot * VariantSize;
                 int index = args.Length - 1 - slot;
                 if ((ushort)Marshal.ReadInt16(variant) == ByRefVariant)
-                    variant = answers[index] = Marshal.ReadIntPtr(variant, 8);
+                    variant = Marshal.ReadIntPtr(answers[index] = variant, 8);
                 args[index] = Marshal.GetObjectForNativeVariant(variant);
             }
             try
