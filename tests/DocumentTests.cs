@@ -52,6 +52,7 @@ namespace Tests
             doc.HorzPrintOffset = 12;
             doc.LayersPrinted = enumLayers.lppxLayerBody1;
             doc.PrintName = "job";
+            doc.Database.QueryFileName = "products.qry";
             doc.Rotate(90);
             doc.Passwords("owner", "print");
             Assert.Equal(0, doc.Insert(host.Path_("products.lab")));
@@ -62,9 +63,11 @@ namespace Tests
             doc.Close(false);
             var other = app.Documents.Add("Other");
             var copy = app.Documents.Open(host.Path_("copy.lab"), readOnly: true);
+            Assert.Equal(0, app.GetLastError());
             Assert.Equal((ViewModeType.Value, enumWindowState.lppxMaximized, TriggerFormType.ForEachLabel, RotationType.NinetyDegreesLeft, 12, enumLayers.lppxLayerBody1, "job"),
                 (copy.ViewMode, copy.WindowState, copy.TriggerForm, copy.ViewOrientation, copy.HorzPrintOffset, copy.LayersPrinted, copy.PrintName));
             Assert.Equal("Product?", ((Free)copy.Variables["PRODUCT"]).FormPrompt);
+            Assert.Equal("Name=Products", copy.Database.ConnectionString);
             Assert.Equal((int)enumErrorCode.lppxErrorReadonlyOpenDismissed, copy.Save());
             other.Activate();
             Assert.Same(other, app.ActiveDocument);

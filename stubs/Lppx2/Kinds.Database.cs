@@ -70,6 +70,8 @@ namespace Lppx2
             var app = document.App;
             var link = Path.Combine(app.Folder("OLEDBCnx"), connection + ".udl");
             var source = File.Exists(link) ? SourceFile(File.ReadAllLines(link)) : null;
+            // A relative data file is found beside the data link, or else from the working folder.
+            source = source == null || File.Exists(Path.Combine(Path.GetDirectoryName(link), source)) ? source : Path.GetFullPath(source);
             if (source == null || !File.Exists(Path.Combine(Path.GetDirectoryName(link), source)))
                 return app.Fail((int)enumErrorCode.lppxErrorFileNotFoundDat, "Could not find the data file of data link " + connection);
             return Open(document.Get<AutomationObject>(DocDatabase), new Table { Connection = connection, Source = "Name=" + connection, Path = Path.Combine(Path.GetDirectoryName(link), source) }, 0);

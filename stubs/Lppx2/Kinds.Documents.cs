@@ -104,7 +104,7 @@ namespace Lppx2
                 var key = line.Substring(0, line.IndexOf('=')).Trim();
                 var value = line.Substring(line.IndexOf('=') + 1).Trim();
                 var path2 = key.Split('.');
-                if (path2[0] == "Database")
+                if (key == "Database")
                     SelectDatabase(document, value);
                 else if (path2[0] == "Variable" && path2.Length == 3)
                     (AllVariables(document).FirstOrDefault(v => v.Name == path2[2]) ?? AddVariable(document, (DataSourceType)Enum.Parse(typeof(DataSourceType), path2[1]), path2[2])).Write(VarValue, value);
@@ -152,7 +152,7 @@ namespace Lppx2
                 lines.Add(prefix + "=" + v.Get<string>(VarValue));
                 Dump(v, prefix + ".", lines, VarDataSource);
             }
-            if (document.Get<AutomationObject>(DocDatabase).Data is Table table)
+            if (document.Get<AutomationObject>(DocDatabase).Data is Table table && table.Connection != null)
                 lines.Add("Database=" + table.Connection);
             File.WriteAllLines(path, lines);
             document.Write(DocFullName, Path.GetFullPath(path));
