@@ -22,14 +22,13 @@ namespace Lppx2
 
             Kind.Declare("Application")
                 .Props("1 Visible b; 2 UserControl b; 6 Caption S; 14 Width i; 15 Height i; 16 Left i; 17 Top i; 19 Locked b; 21 EnableEvents b; 31 MainWndHandle i; "
-                    + "34 ProgramCode i; 37 UseUserInterface b; 41 Category i; 55 SerializationVersion i; 56 ClientWindow i")
+                    + "37 UseUserInterface b; 55 SerializationVersion i; 56 ClientWindow i")
                 .Child(3, "Documents").Child(12, "Options").Child(24, "PrinterSystem")
                 .Method(7, "DefaultFilePath", (o, a) => Path.GetDirectoryName(Path.GetFullPath(o.App.SettingsPath)))
                 .Method(8, "FullName", (o, a) => typeof(Application).Assembly.Location)
                 .Method(9, "Name", (o, a) => typeof(Application).Assembly.GetName().Name)
                 .Method(10, "Path", (o, a) => Path.GetDirectoryName(typeof(Application).Assembly.Location))
                 .Method(13, "Version", (o, a) => typeof(Application).Assembly.GetName().Version.ToString())
-                .Method(32, "IsEval", (o, a) => true)
                 .Method(25, "Resize", (o, a) => { o.Write(14, a[0]); o.Write(15, a[1]); return null; })
                 .Method(26, "Move", (o, a) => { o.Write(16, a[0]); o.Write(17, a[1]); return null; })
                 .Method(27, "ShowHelp", (o, a) => { Trace.WriteLine($"Lppx2: help {a[0]} #{a[1]} shown"); return null; })
