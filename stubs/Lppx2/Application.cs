@@ -63,10 +63,13 @@ namespace Lppx2
             return new Printer { Name = parts[0].Trim(), Port = parts.Length > 1 ? parts[1].Trim() : "", Windows = windows };
         }
 
+        /// <summary>The settings file's folder, which the folders and files it names are relative to.</summary>
+        public string Home => Path.GetDirectoryName(Path.GetFullPath(SettingsPath));
+
         /// <summary>A folder named in the settings file, relative to that file.</summary>
         public string Folder(string setting)
         {
-            var folder = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(SettingsPath)), Settings[setting].FirstOrDefault() ?? setting);
+            var folder = Path.Combine(Home, Settings[setting].FirstOrDefault() ?? setting);
             Directory.CreateDirectory(folder);
             return folder;
         }

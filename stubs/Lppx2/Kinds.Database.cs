@@ -54,7 +54,7 @@ namespace Lppx2
 
         private static string DataPath(Application app, string file)
         {
-            return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(app.SettingsPath)), file ?? "");
+            return Path.Combine(app.Home, file ?? "");
         }
 
         /// <summary>The file that a "Data Source" or "DBQ" entry of a connection string names.</summary>

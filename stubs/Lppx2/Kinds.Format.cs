@@ -61,7 +61,7 @@ namespace Lppx2
             return "";
         }
 
-        private static string StocksPath(Application app) { return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(app.SettingsPath)), "stocks.txt"); }
+        private static string StocksPath(Application app) { return Path.Combine(app.Home, "stocks.txt"); }
 
         private static List<Dictionary<string, string>> Stocks(Application app)
         {
