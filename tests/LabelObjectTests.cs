@@ -105,8 +105,7 @@ namespace Tests
             var (title, note) = (texts.Add("Title"), texts.Add("Note"));
             (title.Value, title.WordWrap, title.WordHyphenation, title.FitToFrame, title.Alignment, title.LineSpacing) = ("Hello", true, true, true, Alignment.Center, 2);
             (title.FontName, title.FontHeight, title.FontWidth, title.Bold, title.Italic, title.Underline) = ("Arial", 12.5f, 80, true, true, true);
-            // The wrapper's hyphenation getter reads the server's value inverted.
-            Assert.Equal(("Hello", true, false, true, Alignment.Center, 2), (title.Value, title.WordWrap, title.WordHyphenation, title.FitToFrame, title.Alignment, title.LineSpacing));
+            Assert.Equal(("Hello", true, true, true, Alignment.Center, 2), (title.Value, title.WordWrap, title.WordHyphenation, title.FitToFrame, title.Alignment, title.LineSpacing));
             Assert.Equal(("Arial", 12.5f, 80, true, true, true, true), (title.FontName, title.FontHeight, title.FontWidth, title.Bold, title.Italic, title.Underline, title.IsScalable));
 
             note.Value = "!";

@@ -34,10 +34,10 @@ namespace Tests
             string hex = "";
             Assert.Equal((2, 2, "4142"), (block.WriteHexa("4142"), block.ReadHexa(ref hex), hex));
 
-            Assert.Equal(1, tag.AppendProperty("Retries", (int)RfTagPropertyType.BlocksRetries, 0, RfTagCtrlType.ComboList, "1|2|3", 0, 1));
+            Assert.Equal(1, tag.AppendProperty("Retries", (int)RfTagPropertyType.BlocksRetries, 3, RfTagCtrlType.ComboList, "1|2|3", 0, 1));
             var retries = tag.GetPropertyID(RfTagPropertyType.BlocksRetries);
             retries.Value = "2";
-            Assert.Equal(("Retries", 1, "2", "2"), (tag.GetProperty(0).Name, tag.PropertyCount, retries[1], retries.Value));
+            Assert.Equal(("Retries", 1, "2", "2", 3), (tag.GetProperty(0).Name, tag.PropertyCount, retries[1], retries.Value, retries.Type));
             Assert.Equal(0, tag.DeleteProperty(0, 1));
             app.Quit();
         }

@@ -292,9 +292,8 @@ namespace Fenritor.Obtadex {
 
     /// <inheritdoc cref="IRfTag.AppendProperty" />
     public Int32 AppendProperty(String name, Int32 id, Int32 dataType, RfTagCtrlType ctrlType, String entries, Int32 flags, Int32 range) {
-      // The control type is converted to Int32, and the other listed arguments are passed through
-      // in order.
-      return DispatchUtility.InvokeMember<Int32>(this._iRfTag, RfTag._dispAppendProperty, name, id, (Int32)ctrlType, entries, flags, range);
+      // The control type is converted to Int32, and the other arguments are passed through in order.
+      return DispatchUtility.InvokeMember<Int32>(this._iRfTag, RfTag._dispAppendProperty, name, id, dataType, (Int32)ctrlType, entries, flags, range);
     }
 
     /// <inheritdoc cref="IRfTag.DeleteProperty" />

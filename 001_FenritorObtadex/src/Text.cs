@@ -140,7 +140,7 @@ namespace Fenritor.Obtadex
         }
 
         public bool WordHyphenation {
-            get { return !DispatchUtility.GetProperty<bool>(Dispatcher, _dispWordHyphenation); }
+            get { return DispatchUtility.GetProperty<bool>(Dispatcher, _dispWordHyphenation); }
             set { DispatchUtility.SetProperty(Dispatcher, _dispWordHyphenation, value); }
         }
 

@@ -73,7 +73,7 @@ namespace Lppx2
             Kind.Declare("RfTag")
                 .Props("1 Name S; 2 ID i; 19 Language i; 20 MeasureSystem i; 26 BlocksAreWriteOnly b; 33 Frequency i; 34 Memory i; 35 ISO S")
                 .Method(3, "PropertyCount", (o, a) => RfState(o).Properties.Count)
-                .OnPut(3, (o, v) => RfResize(RfState(o).Properties, Convert.ToInt32(v), n => RfAppendProperties(o, "", 0, 0, "", n)))
+                .OnPut(3, (o, v) => RfResize(RfState(o).Properties, Convert.ToInt32(v), n => RfAppendProperties(o, "", 0, 0, 0, "", n)))
                 .Method(4, "BlockCount", (o, a) => o.Items.Count)
                 .OnPut(4, (o, v) => RfResize(o.Items, Convert.ToInt32(v), n => RfAppendBlocks(o, "", 0, 0, 0, n)))
                 .Method(5, "GetBlock", (o, a) => o.Items.ElementAtOrDefault(Convert.ToInt32(a[0]))
@@ -93,7 +93,7 @@ namespace Lppx2
                 .Method(18, "RenameLinkedObject", (o, a) => { o.Items.Where(b => b.Get<string>(RfLinked) == (string)a[0]).ToList().ForEach(b => b.Write(RfLinked, a[1])); return null; })
                 .Method(21, "AppendBlock", (o, a) => RfAppendBlocks(o, (string)a[0], Convert.ToInt32(a[1]), Convert.ToInt32(a[2]), Convert.ToInt32(a[3]), Convert.ToInt32(a[4])))
                 .Method(22, "DeleteBlock", (o, a) => RfDelete(o, o.Items, Convert.ToInt32(a[0]), Convert.ToInt32(a[1])))
-                .Method(23, "AppendProperty", (o, a) => RfAppendProperties(o, (string)a[0], Convert.ToInt32(a[1]), Convert.ToInt32(a[2]), (string)a[3], Convert.ToInt32(a[5])))
+                .Method(23, "AppendProperty", (o, a) => RfAppendProperties(o, (string)a[0], Convert.ToInt32(a[1]), Convert.ToInt32(a[2]), Convert.ToInt32(a[3]), (string)a[4], Convert.ToInt32(a[6])))
                 .Method(24, "DeleteProperty", (o, a) => RfDelete(o, RfState(o).Properties, Convert.ToInt32(a[0]), Convert.ToInt32(a[1])))
                 .Method(27, "BlocksStoredValuesCount", (o, a) => RfState(o).Stored.Count)
                 .Method(28, "ClearAllBlocksStoredValues", (o, a) => { RfState(o).Stored.Clear(); return null; })
@@ -249,7 +249,7 @@ namespace Lppx2
             return tag.Items.Count;
         }
 
-        private static int RfAppendProperties(AutomationObject tag, string name, int id, int ctrlType, string entries, int range)
+        private static int RfAppendProperties(AutomationObject tag, string name, int id, int dataType, int ctrlType, string entries, int range)
         {
             var properties = RfState(tag).Properties;
             for (int i = 0; i < Math.Max(1, range); i++)
@@ -257,6 +257,7 @@ namespace Lppx2
                 var property = new AutomationObject("RfTagProperty", tag) { Data = entries };
                 property.Write(1, name);
                 property.Write(4, id);
+                property.Write(5, dataType);
                 property.Write(8, ctrlType);
                 property.Write(RfEntriesId, entries);
                 properties.Add(property);
