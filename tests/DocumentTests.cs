@@ -45,6 +45,7 @@ namespace Tests
             using var host = new Host();
             var app = new Application();
             var doc = app.Documents.Open(host.Path_("sample.lab"));
+            Assert.False(doc.IsModified);
             doc.ViewMode = ViewModeType.Value;
             doc.WindowState = enumWindowState.lppxMaximized;
             doc.TriggerForm = TriggerFormType.ForEachLabel;
@@ -58,8 +59,13 @@ namespace Tests
             Assert.Equal(0, doc.Insert(host.Path_("products.lab")));
             Assert.Equal(4, doc.Variables.Count);
             ((Free)doc.Variables["PRODUCT"]).FormPrompt = "Product?";
+            var caption = doc.DocObjects.Texts.Add("Caption");
+            (caption.Value, caption.FontName) = ("Lot ", "Arial");
+            caption.AppendVariable(doc.Variables["LOT"], caption.Font);
+            doc.BuiltInDocumentProperties["Title"].Value = "Copy";
+            Assert.True(doc.IsModified);
             Assert.Equal(0, doc.SaveAs(host.Path_("copy.lab")));
-            Assert.Equal("copy.lab", doc.Name);
+            Assert.Equal(("copy.lab", false), (doc.Name, doc.IsModified));
             doc.Close(false);
             var other = app.Documents.Add("Other");
             var copy = app.Documents.Open(host.Path_("copy.lab"), readOnly: true);
@@ -68,11 +74,17 @@ namespace Tests
                 (copy.ViewMode, copy.WindowState, copy.TriggerForm, copy.ViewOrientation, copy.HorzPrintOffset, copy.LayersPrinted, copy.PrintName));
             Assert.Equal("Product?", ((Free)copy.Variables["PRODUCT"]).FormPrompt);
             Assert.Equal("Name=Products", copy.Database.ConnectionString);
+            var text = copy.DocObjects.Texts["Caption"];
+            Assert.Equal(((short)1, "Lot A100", "Arial", (object)"Copy", (object)0), (copy.DocObjects.Count, text.Value, text.FontName, copy.BuiltInDocumentProperties["Title"].Value, copy.BuiltInDocumentProperties["Revision Number"].Value));
+            copy.Variables["LOT"].Value = "B1";
+            Assert.Equal(("Lot B1", true), (text.Value, copy.IsModified));
             Assert.Equal((int)enumErrorCode.lppxErrorReadonlyOpenDismissed, copy.Save());
             other.Activate();
             Assert.Same(other, app.ActiveDocument);
+            app.DefaultFilePath = Directory.CreateDirectory(host.Path_("saved")).FullName;
             other.Close(true);
-            Assert.True(File.Exists(host.Path_("Other.lab")));
+            Assert.True(File.Exists(host.Path_("saved/Other.lab")));
+            Assert.Equal(host.Path_("saved"), app.DefaultFilePath);
             Assert.Throws<ArgumentException>(() => copy.Insert(host.Path_("missing.lab")));
             app.Quit();
         }
@@ -91,11 +103,13 @@ namespace Tests
             Assert.Equal(0, doc.FormFeed());
             Assert.True(doc.PrintLabelToPDF(host.Path_("out.pdf"), 3));
             var merged = app.Documents.Open(host.Path_("products.lab"));
+            merged.RefreshDatabaseBeforePrinting = true;
+            File.AppendAllText(host.Path_("products.csv"), "1004,Grey widget\n");
             Assert.Equal(0, merged.Merge(1));
             var spool = host.Spool("LPT1:");
             Assert.Equal(new[] { "PrintLabel", "PrintDocument", "PrintDocumentEx", "FormFeed", "Merge" }, spool.Split('\n').Where(l => !l.StartsWith(" ") && l != "").Select(l => l.Split(' ')[0]));
-            Assert.Equal(4 + 1 + 1 + 3, spool.Split(new[] { "LOT=A100" }, StringSplitOptions.None).Length - 1);
-            Assert.Contains("  SKU=1002", spool);
+            Assert.Equal(4 + 1 + 1 + 4, spool.Split(new[] { "LOT=A100" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("  SKU=1004", spool);
             Assert.Equal(3, File.ReadAllText(host.Path_("out.pdf")).Split(new[] { "PRODUCT=Widget" }, StringSplitOptions.None).Length - 1);
             Assert.Equal(new Size(4, 2), doc.GetPreview(true, true, 100).Size);
             Assert.True(doc.CopyToClipboard());

@@ -28,6 +28,8 @@ namespace Tests
             Assert.True(stock.Portrait);
             Assert.Equal(FormatSupportType.LabelGap, stock.SupportType);
             Assert.Equal(38100, app.FormatSystem.GetLFM("", "L7163").LabelHeight);
+            (format.StockType, format.StockName) = ("Avery", "L7163");
+            Assert.Equal((99100, 38100, 2, 7), (format.LabelWidth, format.LabelHeight, format.ColumnCount, format.RowCount));
 
             doc.Background.FileName = "logo.png";
             Assert.True(doc.Background.LoadFromStream(new byte[] { 0x89, 0x50, 0x4E, 0x47 }));

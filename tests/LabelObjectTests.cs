@@ -194,6 +194,7 @@ namespace Tests
             Assert.Equal(new[] { DocObjectType.Line, DocObjectType.Oblique, DocObjectType.Rectangle, DocObjectType.RoundRect, DocObjectType.Ellipse, DocObjectType.Polygon }, shapes.Select(s => s.Type).ToArray());
             Assert.Equal(new[] { false, false, true, true, true, true }, shapes.Select(s => s.Closed));
             Assert.Equal(new[] { 0, 0, 10, 0, 5, 8 }, polygon.GetPoints().Cast<int>());
+            Assert.Equal((0, 0, 10, 8), (polygon.Left, polygon.Top, polygon.Width, polygon.Height));
             line.SetPoints(new[] { 0, 0, 50, 50 });
             line.LineWidth = 3;
             Assert.Equal(new[] { 0, 0, 50, 50 }, line.GetPoints().Cast<int>());

@@ -26,6 +26,9 @@ namespace Tests
             options.UseGS1Norm = true;
             options.SettingsMode = SettingsMode.Station;
             options.PrintEvalMode = true;
+            var font = app.Documents.Add("fonts").DocObjects.Texts.Add("T").GetFont(0);
+            (font.Name, font.Italic) = ("Courier", true);
+            options.Font = font;
             options.Font.Name = "Arial";
             options.Font.Size = 10.5m;
             options.Font.Bold = true;
@@ -33,7 +36,7 @@ namespace Tests
             Assert.Equal((host.Folder, "images", true, enumMeasureSystem.lppxInch, Language.French, 6.55957f, 30, true, SettingsMode.Station, true),
                 (options.DefaultDocumentPath, options.DefaultImagePath, options.CreateBackup, options.MeasureSystem, options.Language, options.EuroConversionRate,
                 options.SharedFileAccessTimeout, options.UseGS1Norm, options.SettingsMode, options.PrintEvalMode));
-            Assert.Equal(("Arial", 10.5m, true, false, (short)700), (options.Font.Name, options.Font.Size, options.Font.Bold, options.Font.Italic, options.Font.Weight));
+            Assert.Equal(("Arial", 10.5m, true, true, (short)700, "Courier"), (options.Font.Name, options.Font.Size, options.Font.Bold, options.Font.Italic, options.Font.Weight, font.Name));
             Assert.Equal(host.Path_("settings.user.ini"), options.DefaultUserSettingsPath);
             Assert.False(options.AnimateUI);
             app.Quit();

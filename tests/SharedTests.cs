@@ -67,7 +67,8 @@ namespace Tests
             Assert.IsType<ArgumentException>(Error(() => { counters.Add("LOT"); }));
             Assert.Equal((int)enumErrorCode.lppxErrorSharedVariableViolation, app.GetLastError());
             Assert.Null(counters[1]);
-            Assert.IsType<ArgumentException>(Error(() => { _ = counters["Shift"]; }));
+            Assert.Null(counters["Shift"]);
+            Assert.Equal((int)enumErrorCode.lppxErrorVariableNotFound, app.GetLastError());
             app.Quit();
         }
     }

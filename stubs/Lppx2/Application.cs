@@ -50,6 +50,7 @@ namespace Lppx2
                 .Concat(Settings["WindowsPrinter"].Select(p => NewPrinter(p, true))).ToList();
             Ports = Settings["Port"].Union(Printers.Select(p => p.Port)).ToList();
             Values[DispEnableEvents] = true;
+            Values[7] = Home;
             // The user settings file callers read names the folders in full, as the application writes it.
             var userSettings = Path.ChangeExtension(SettingsPath, ".user.ini");
             File.WriteAllLines(userSettings, new[] { "OLEDBCnx=" + Folder("OLEDBCnx"), "Spool=" + Folder("Spool") });

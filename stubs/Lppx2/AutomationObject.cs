@@ -157,6 +157,7 @@ namespace Lppx2
                 if (clears)
                     App.LastError = 0;
                 pVarResult = Run(member, wFlags, args);
+                Kinds.Touch(this, wFlags, member);
                 for (int i = 0; i < args.Length; i++)
                 {
                     if (answers[i] != IntPtr.Zero)

@@ -3,7 +3,10 @@
  * text file of "key=value" lines: "Child.Member=value" for a kept property of the document or of
  * one of its objects (Printer.Name, Format.RowCount, ...), "Variable.<type>.<name>=value" for a
  * variable and its value, "Variable.<type>.<name>.Member=value" for a kept property of that variable,
- * and "Database=<data link name>" for its database connection. Printing appends what would be
+ * "DocumentProperty.<name>=value" for a built-in document property, "Object=<line>" for each line
+ * of its label objects (as DocObjects.Store writes them) and "Database=<data link name>" for its
+ * database connection. A changed variable value or label object marks the document modified
+ * until it is saved. Printing appends what would be
  * printed to <spool folder>/<port>.txt: a line for the job, then each label's variable values.
  */
 using System;
@@ -21,7 +24,14 @@ namespace Lppx2
 {
     public static partial class Kinds
     {
-        public const int DocPrinter = 4, DocFormat = 5, DocDatabase = 6, DocName = 2, DocFullName = 9, DocReadOnly = 10;
+        public const int DocPrinter = 4, DocFormat = 5, DocDatabase = 6, DocName = 2, DocFullName = 9, DocReadOnly = 10, DocModified = 16;
+
+        /// <summary>The type of a document property's value, by its DocumentPropertyType (from 1).</summary>
+        private static readonly Type[] PropertyTypes = { typeof(int), typeof(bool), typeof(System.DateTime), typeof(string), typeof(double) };
+
+        /// <summary>What the library calls on a label object, or its collections, without changing it.</summary>
+        private static readonly HashSet<string> ReadingMembers = new HashSet<string>(
+            "Count Item Copy Store ClipboardAvailable GetPreview GetPoints Closed Is2D CheckValue GetOption OptionsAvailable PropertyCount GetProperty GetPropertyID ShowDialog WriteOriginalFile Refresh".Split(' '));
 
         private static void Documents()
         {
@@ -51,7 +61,7 @@ namespace Lppx2
                 .Method(541, "PrintDocumentEx", (o, a) => Print(o, $"PrintDocumentEx serial={a[0]} labels={a[1]} pages={a[2]} intercut={a[3]} start={a[4]} empty={a[5]} loops={a[6]} mode={a[7]} records={a[8]}",
                     (string)a[9], Convert.ToInt32(a[0]) * Convert.ToInt32(a[1])) == 0)
                 .Method(567, "PrintLabelToPDF", (o, a) => { File.Delete((string)a[0]); return Print(o, $"PrintLabelToPDF quantity={a[1]} copies={a[2]} pagecopies={a[3]} start={a[4]} job={a[7]}", (string)a[0], Convert.ToInt32(a[1]) * Convert.ToInt32(a[2])) == 0; })
-                .Method(23, "Insert", (o, a) => { Load(o, ReadLabel((string)a[0])); return (short)0; })
+                .Method(23, "Insert", (o, a) => { Load(o, ReadLabel((string)a[0])); o.Write(DocModified, true); return (short)0; })
                 .Method(25, "FormFeed", (o, a) => Print(o, "FormFeed", "", 0))
                 .Method(26, "Close", (o, a) => { Close(o, a.Length > 0 && Convert.ToBoolean(a[0])); return null; })
                 .Method(27, "Activate", (o, a) => o.App.ActiveDocument = o)
@@ -98,8 +108,9 @@ namespace Lppx2
         /// <summary>Reads the lines of a label into a document (opened, or inserted into: a variable of the same name takes the value).</summary>
         private static void Load(AutomationObject document, string[] lines)
         {
+            AddObjects(document.Get<AutomationObject>(3), lines.Where(l => l.StartsWith("Object=")).Select(l => l.Substring("Object=".Length)));
             // The database line goes last, so that its first record reaches the database variables.
-            foreach (var line in lines.Where(l => l.Contains("=") && !l.StartsWith(";")).OrderBy(l => l.StartsWith("Database=")))
+            foreach (var line in lines.Where(l => l.Contains("=") && !l.StartsWith(";") && !l.StartsWith("Object=")).OrderBy(l => l.StartsWith("Database=")))
             {
                 var key = line.Substring(0, line.IndexOf('=')).Trim();
                 var value = line.Substring(line.IndexOf('=') + 1).Trim();
@@ -110,6 +121,11 @@ namespace Lppx2
                     (AllVariables(document).FirstOrDefault(v => v.Name == path2[2]) ?? AddVariable(document, (DataSourceType)Enum.Parse(typeof(DataSourceType), path2[1]), path2[2])).Write(VarValue, value);
                 else if (path2[0] == "Variable")
                     Navigate(FindVariable(document, path2[2]), path2.Skip(3).ToArray(), (target, member) => target.Write(member.Id, value));
+                else if (path2[0] == "DocumentProperty")
+                {
+                    var property = Filled(document.Get<AutomationObject>(13), BuiltInProperties).Item(key.Substring("DocumentProperty.".Length));
+                    property.Write(1, Convert.ChangeType(value, PropertyTypes[property.Get<int>(2) - 1], CultureInfo.InvariantCulture));
+                }
                 else
                     Navigate(document, path2, (target, member) => target.Write(member.Id, value));
             }
@@ -145,6 +161,7 @@ namespace Lppx2
                 return document.App.LastError;
             }
             var lines = new List<string>();
+            document.Values.Remove(DocModified);
             Dump(document, "", lines, DocReadOnly);
             foreach (var v in AllVariables(document))
             {
@@ -152,6 +169,9 @@ namespace Lppx2
                 lines.Add(prefix + "=" + v.Get<string>(VarValue));
                 Dump(v, prefix + ".", lines, VarDataSource);
             }
+            foreach (var property in Filled(document.Get<AutomationObject>(13), BuiltInProperties).Items)
+                lines.Add($"DocumentProperty.{property.Name}=" + Convert.ToString(property.Get<object>(1), CultureInfo.InvariantCulture));
+            lines.AddRange(ObjectLines(document.Get<AutomationObject>(3).Items).Select(l => "Object=" + l));
             if (document.Get<AutomationObject>(DocDatabase).Data is Table table && table.Connection != null)
                 lines.Add("Database=" + table.Connection);
             File.WriteAllLines(path, lines);
@@ -174,6 +194,21 @@ namespace Lppx2
                     Dump(child, prefix + member.Name + ".", lines);
                 else if (member.Call == null && member.ChildKind == null && member.Type != typeof(object) && entry.Key > above)
                     lines.Add(prefix + member.Name + "=" + Convert.ToString(entry.Value, CultureInfo.InvariantCulture));
+            }
+        }
+
+        /// <summary>A write to a label object (or one of its parts), or a call that changes one, marks its document modified.</summary>
+        public static void Touch(AutomationObject target, ushort flags, Member member)
+        {
+            if (flags == 2 || flags == 1 && ReadingMembers.Contains(member.Name))
+                return;
+            for (var o = target; o.Parent != null; o = o.Parent)
+            {
+                if (o.Kind.Name == "DocObjects")
+                {
+                    o.Parent.Write(DocModified, true);
+                    return;
+                }
             }
         }
 
@@ -242,6 +277,8 @@ namespace Lppx2
                 ? Path.Combine(document.App.Folder("Spool"), string.Concat(printer.Port.Select(c => char.IsLetterOrDigit(c) || c == '.' ? c : '_')) + ".txt")
                 : fileName;
             var database = document.Get<AutomationObject>(DocDatabase);
+            if (document.Get<bool>(50) && database.Data is Table data)
+                Open(database, data, data.Position);
             int labels = quantity * (merge && database.Data is Table table ? table.Rows.Count : 1), printed = 0;
             document.Raise(2, document.Name);
             var reason = Send(document, spool, $"{what} document={document.Get<string>(DocFullName)} printer={printer.Name} port={printer.Port}\n");

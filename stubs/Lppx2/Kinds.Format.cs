@@ -1,7 +1,8 @@
 /*
  * Stand-in for the label application (see README): a document's format and background, and the
  * format system's label stocks. The stocks live in stocks.txt beside the settings file, one a
- * line of "member=value" pairs named as LfmInfos names them; Format.SaveStock adds or replaces one.
+ * line of "member=value" pairs named as LfmInfos names them; Format.SaveStock adds or replaces one,
+ * and a format whose StockType and StockName come to name one takes its values.
  */
 using System;
 using System.Collections.Generic;
@@ -20,6 +21,7 @@ namespace Lppx2
                 .Props("3 PageHeight i; 4 PageWidth i; 5 LabelHeight i; 6 LabelWidth i; 7 MarginLeft i; 8 MarginTop i; 9 Corner i; 10 HorizontalGap i; "
                     + "11 VerticalGap i; 12 RowCount i; 13 ColumnCount i; 14 Portrait b; 15 AutoSize b; 16 StockType S; 17 StockName S; 19 SupportType i; "
                     + "20 PaperType i; 21 PaperName S; 22 SupportName S; 23 AutomaticMargins b; 24 Background S")
+                .OnPut(16, (o, v) => ChooseStock(o, 16, v)).OnPut(17, (o, v) => ChooseStock(o, 17, v))
                 .Method(18, "SaveStock", (o, a) => SaveStock(o))
                 .Method(25, "Check", (o, a) =>
                 {
@@ -75,6 +77,18 @@ namespace Lppx2
         {
             return (string.IsNullOrEmpty(type) || string.Equals(stock["Type"], type, StringComparison.OrdinalIgnoreCase))
                 && (string.IsNullOrEmpty(name) || string.Equals(stock["Name"], name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>Sets the stock type or name; once both name a stock of stocks.txt, the format takes that stock's values.</summary>
+        private static void ChooseStock(AutomationObject format, int id, object value)
+        {
+            format.Write(id, value);
+            var stock = Stocks(format.App).FirstOrDefault(s => format.Get<string>(17) != "" && IsStock(s, format.Get<string>(16), format.Get<string>(17)));
+            foreach (var entry in stock ?? new Dictionary<string, string>())
+            {
+                if (entry.Key != "Type" && entry.Key != "Name" && format.Kind.Find(entry.Key) is Member member)
+                    format.Write(member.Id, entry.Value);
+            }
         }
 
         /// <summary>Adds the format as a stock of its StockType and StockName, or replaces the stock of that name.</summary>

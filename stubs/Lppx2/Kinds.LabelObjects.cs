@@ -100,7 +100,7 @@ namespace Lppx2
                             InsertTextCopy(o, Convert.ToInt32(a[0]), text);
                     return null;
                 });
-            Kind.Declare("TextStrings").Collection(1, typeof(short), 4, 0, 6)
+            Kind.Declare("TextStrings").Collection(1, typeof(short), 4, 0, 6).ItemsByName(4, enumErrorCode.lppxErrorObjectNotFound)
                 .Method(5, "Add", (o, a) => InsertTextString(o.Parent, TextStrings(o.Parent).Count, a[0] as string ?? "", null, null));
             Kind.Declare("TextString").Named(4)
                 .Child(1, "Font", "FontDisp").OnPut(1, (o, v) => CopyFont(v, o.Get<AutomationObject>(1)))
@@ -185,7 +185,7 @@ namespace Lppx2
             List<AutomationObject> items(AutomationObject o) => o.Parent.Items.Where(i => types.Contains(i.Get<short>(ObjType))).ToList();
             return Kind.Declare(name)
                 .Method(1, "Count", (o, a) => (short)items(o).Count)
-                .Method(4, "Item", (o, a) => FindObject(items(o), a[0]))
+                .Method(4, "Item", (o, a) => a[0] is string name ? ItemOrNone(o, items(o), name, enumErrorCode.lppxErrorObjectNotFound) : FindObject(items(o), a[0]))
                 .Method(removeId, "Remove", (o, a) => { o.Parent.Items.Remove(FindObject(items(o), a[0])); return null; });
         }
 
@@ -194,6 +194,21 @@ namespace Lppx2
         {
             return (key is string name ? items.FirstOrDefault(i => string.Equals(i.Name, name, StringComparison.OrdinalIgnoreCase)) : items.ElementAtOrDefault(Convert.ToInt32(key) - 1))
                 ?? throw new HostException((int)enumErrorCode.lppxErrorObjectNotFound, "Could not find object " + key + " in the label");
+        }
+
+        /// <summary>The item of a name, or none, with the error given as the last error.</summary>
+        private static AutomationObject ItemOrNone(AutomationObject collection, IEnumerable<AutomationObject> items, string name, enumErrorCode error)
+        {
+            var item = items.FirstOrDefault(i => string.Equals(i.Name, name, StringComparison.OrdinalIgnoreCase));
+            if (item == null)
+                collection.App.Fail((int)error, "Could not find " + name + " in the label");
+            return item;
+        }
+
+        /// <summary>A collection's Item that answers none for a name no item has (which the library's indexer gives as null).</summary>
+        private static Kind ItemsByName(this Kind kind, int itemId, enumErrorCode error)
+        {
+            return kind.Method(itemId, "Item", (o, a) => a[0] is string name ? ItemOrNone(o, o.Items, name, error) : o.Item(a[0]));
         }
 
         private static AutomationObject AddObject(AutomationObject docObjects, short type, string key)
@@ -220,9 +235,16 @@ namespace Lppx2
         private static AutomationObject AddShape(AutomationObject shapes, short type, object[] args)
         {
             var shape = AddObject(shapes.Parent, type, null);
+            SetShapePoints(shape, type == 7 ? (Array)args[0] : args);
             if (type != 7)
                 BoundObject(shape, args);
-            SetShapePoints(shape, type == 7 ? (Array)args[0] : args);
+            else
+            {
+                // A polygon is bounded by its points (x, y pairs).
+                var points = ((Array)args[0]).Cast<object>().Select(Convert.ToInt32).ToList();
+                var (xs, ys) = (points.Where((p, i) => i % 2 == 0).ToList(), points.Where((p, i) => i % 2 == 1).ToList());
+                BoundObject(shape, new object[] { xs.Min(), ys.Min(), xs.Max(), ys.Max() });
+            }
             return shape;
         }
 
@@ -328,10 +350,15 @@ namespace Lppx2
             return null;
         }
 
+        /// <summary>Copies a font's values to the members of the same names of another font.</summary>
         private static void CopyFont(object from, AutomationObject to)
         {
-            foreach (var entry in ((AutomationObject)from).Values)
-                to.Values[entry.Key] = entry.Value;
+            var font = (AutomationObject)from;
+            foreach (var entry in font.Values)
+            {
+                if (to.Kind.Find(font.Kind.Members[entry.Key].Name) is Member member)
+                    to.Values[member.Id] = entry.Value;
+            }
         }
 
         /// <summary>The properties of an object: those of every label object and those of its kind.</summary>
@@ -450,16 +477,22 @@ namespace Lppx2
         {
             if (!File.Exists(path))
                 throw new HostException((int)enumErrorCode.lppxErrorFileNotFoundDat, "Could not find the file " + path);
-            var restored = LoadObjects(File.ReadAllLines(path), kind => docObjects.AddItem(kind, "")).Select(o =>
+            var restored = AddObjects(docObjects, File.ReadAllLines(path));
+            if (delete)
+                File.Delete(path);
+            return restored;
+        }
+
+        /// <summary>Adds the objects of such lines to the document under free names; answers [stored name, new name] for each.</summary>
+        private static List<string[]> AddObjects(AutomationObject docObjects, IEnumerable<string> lines)
+        {
+            return LoadObjects(lines, kind => docObjects.AddItem(kind, "")).Select(o =>
             {
                 var stored = o.Name;
                 o.Name = "";
                 o.Name = FreeObjectName(docObjects, stored);
                 return new[] { stored, o.Name };
             }).ToList();
-            if (delete)
-                File.Delete(path);
-            return restored;
         }
     }
 }

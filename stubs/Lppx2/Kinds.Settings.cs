@@ -31,7 +31,7 @@ namespace Lppx2
                     + "15 Language s; 16 EuroConversionRate f; 18 SharedFileAccessTimeout i; 19 SettingsMode s; 20 DefaultDataPath S; 21 DoNotDisplayWarning b; "
                     + "24 AutoSaveDelay i; 25 DefaultDocumentPath S; 27 EnableTestPrinting b; 28 UpdateDateDuringPrinting b; 29 PrintEvalMode b; 30 UseGS1Norm b; "
                     + "32 DefaultTemplatesPath S; 33 DefaultLFMsPath S; 34 AnimateUI b; 36 KeepPrintDialogBoxOpen b")
-                .Child(23, "Font", "OptionsFont");
+                .Child(23, "Font", "OptionsFont").OnPut(23, (o, v) => CopyFont(v, o.Get<AutomationObject>(23)));
             Kind.Declare("OptionsFont").Props("1 Name S; 3 Bold b; 4 Italic b; 5 Underline b; 6 Strikethrough b; 7 Weight s; 8 Charset s")
                 .Method(2, "Size", (o, a) => Convert.ToDecimal(o.Values.TryGetValue(2, out var size) ? size : 0m));
 

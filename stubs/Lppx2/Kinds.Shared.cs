@@ -156,7 +156,8 @@ namespace Lppx2
 
         private static Kind SharedCollection(Kind kind, int itemId, int addId, int removeId, string itemKind)
         {
-            return kind.Collection(257, typeof(int), itemId, 0, removeId).Method(addId, "Add", (o, a) => !string.IsNullOrEmpty(a[0] as string)
+            return kind.Collection(257, typeof(int), itemId, 0, removeId)
+                .ItemsByName(itemId, itemKind == "SharedVariable" ? enumErrorCode.lppxErrorVariableNotFound : enumErrorCode.lppxErrorObjectNotFound).Method(addId, "Add", (o, a) => !string.IsNullOrEmpty(a[0] as string)
                 && o.Items.Any(i => string.Equals(i.Name, (string)a[0], StringComparison.OrdinalIgnoreCase))
                 ? throw new HostException((int)enumErrorCode.lppxErrorSharedVariableViolation, o.Kind.Name + " already holds " + a[0])
                 : o.AddItem(itemKind, a[0] as string));

@@ -36,6 +36,7 @@ namespace Lppx2
             {
                 variables.Child(type.Value.Child, type.Value.Collection);
                 Kind.Declare(type.Value.Collection).Collection(1, typeof(short), 4, 0, 6)
+                    .ItemsByName(4, enumErrorCode.lppxErrorVariableNotFound)
                     .Method(5, "Add", (o, a) => AddVariable(o.Parent.Parent, type.Key, a[0] as string));
             }
 
@@ -118,13 +119,15 @@ namespace Lppx2
             return depth == 0 && expression.Trim().Length > 0 && expression.Count(c => c == '"') % 2 == 0;
         }
 
-        /// <summary>Sets a variable's value; a change raises its document's Change event.</summary>
+        /// <summary>Sets a variable's value; a change marks its document modified and raises its Change event.</summary>
         public static void SetValue(AutomationObject variable, object value)
         {
             var old = variable.Get<string>(VarValue);
             variable.Write(VarValue, value);
-            if (old != variable.Get<string>(VarValue))
-                variable.Parent.Parent.Parent.Raise(1);
+            if (old == variable.Get<string>(VarValue))
+                return;
+            variable.Parent.Parent.Parent.Write(DocModified, true);
+            variable.Parent.Parent.Parent.Raise(1);
         }
 
         public static IEnumerable<AutomationObject> AllVariables(AutomationObject document)

@@ -22,9 +22,8 @@ namespace Lppx2
 
             Kind.Declare("Application")
                 .Props("1 Visible b; 2 UserControl b; 6 Caption S; 14 Width i; 15 Height i; 16 Left i; 17 Top i; 19 Locked b; 21 EnableEvents b; 31 MainWndHandle i; "
-                    + "37 UseUserInterface b; 55 SerializationVersion i; 56 ClientWindow i")
+                    + "37 UseUserInterface b; 55 SerializationVersion i; 56 ClientWindow i; 7 DefaultFilePath S")
                 .Child(3, "Documents").Child(12, "Options").Child(24, "PrinterSystem")
-                .Method(7, "DefaultFilePath", (o, a) => o.App.Home)
                 .Method(8, "FullName", (o, a) => typeof(Application).Assembly.Location)
                 .Method(9, "Name", (o, a) => typeof(Application).Assembly.GetName().Name)
                 .Method(10, "Path", (o, a) => Path.GetDirectoryName(typeof(Application).Assembly.Location))
