@@ -11,11 +11,8 @@ using Fenritor.Obtadex.Interop;
 
 namespace Fenritor.Obtadex
 {
-    internal class ApplicationEventProvider
+    internal class ApplicationEventProvider : EventProvider
     {
-        private IConnectionPoint _connectionPoint;
-        private EventSink _sink;
-
         public event EventHandler<EventArgs> Quit;
         public event EventHandler<EventArgs> Close;
         public event EventHandler<DocumentEventArgs> DocumentClosed;
@@ -24,22 +21,7 @@ namespace Fenritor.Obtadex
 
         internal ApplicationEventProvider(IConnectionPointContainer container)
         {
-            var iid = typeof(IApplicationEvents).GUID;
-            container.FindConnectionPoint(ref iid, out _connectionPoint);
-            _sink = new EventSink(this);
-            int cookie;
-            _connectionPoint.Advise(_sink, out cookie);
-            _sink.Cookie = cookie;
-        }
-
-        public void Dispose()
-        {
-            if (_connectionPoint == null)
-                return;
-
-            _connectionPoint.Unadvise(_sink.Cookie);
-            _connectionPoint = null;
-            _sink = null;
+            Connect(container, typeof(IApplicationEvents).GUID, new EventSink(this));
         }
 
         /// <summary>
@@ -56,8 +38,6 @@ namespace Fenritor.Obtadex
             {
                 _provider = provider;
             }
-
-            public int Cookie { get; set; }
 
             [DispId(1)]
             public void Quit()

@@ -13,11 +13,8 @@ using Fenritor.Obtadex.Interop;
 
 namespace Fenritor.Obtadex
 {
-    internal class DocumentEventProvider
+    internal class DocumentEventProvider : EventProvider
     {
-        private IConnectionPoint _connectionPoint;
-        private EventSink _sink;
-
         public event EventHandler<DocumentEventArgs> BeginPrinting;
         public event EventHandler<EventArgs> Change;
         public event EventHandler<EventArgs> Close;
@@ -28,22 +25,7 @@ namespace Fenritor.Obtadex
 
         internal DocumentEventProvider(IConnectionPointContainer container)
         {
-            var iid = typeof(IDocumentEvents).GUID;
-            container.FindConnectionPoint(ref iid, out _connectionPoint);
-            _sink = new EventSink(this);
-            int cookie;
-            _connectionPoint.Advise(_sink, out cookie);
-            _sink.Cookie = cookie;
-        }
-
-        public void Dispose()
-        {
-            if (_connectionPoint == null)
-                return;
-
-            _connectionPoint.Unadvise(_sink.Cookie);
-            _connectionPoint = null;
-            _sink = null;
+            Connect(container, typeof(IDocumentEvents).GUID, new EventSink(this));
         }
 
         /// <summary>
@@ -60,8 +42,6 @@ namespace Fenritor.Obtadex
             {
                 _provider = provider;
             }
-
-            public int Cookie { get; set; }
 
             [DispId(1)]
             public void Change()
