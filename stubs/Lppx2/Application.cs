@@ -21,7 +21,7 @@ namespace Lppx2
     [Guid("5A7C3E10-4B2D-4E8F-9C61-2D0E6B8A9F41")]
     public class Application : AutomationObject
     {
-        public const int DispEnableEvents = 21, DispGetLastError = 28, DispErrorMessage = 29;
+        public const int DispDefaultFilePath = 7, DispEnableEvents = 21, DispGetLastError = 28, DispErrorMessage = 29;
 
         public short LastError;
         public string LastMessage = "";
@@ -50,7 +50,7 @@ namespace Lppx2
                 .Concat(Settings["WindowsPrinter"].Select(p => NewPrinter(p, true))).ToList();
             Ports = Settings["Port"].Union(Printers.Select(p => p.Port)).ToList();
             Values[DispEnableEvents] = true;
-            Values[7] = Home;
+            Values[DispDefaultFilePath] = Home;
             // The user settings file callers read names the folders in full, as the application writes it.
             var userSettings = Path.ChangeExtension(SettingsPath, ".user.ini");
             File.WriteAllLines(userSettings, new[] { "OLEDBCnx=" + Folder("OLEDBCnx"), "Spool=" + Folder("Spool") });

@@ -154,7 +154,7 @@ namespace Lppx2
         private static short Save(AutomationObject document, string path)
         {
             if (string.IsNullOrEmpty(path))
-                path = Path.Combine(document.App.Get<string>(7), Path.ChangeExtension(document.Name, "lab"));
+                path = Path.Combine(document.App.Get<string>(Application.DispDefaultFilePath), Path.ChangeExtension(document.Name, "lab"));
             if (document.Get<bool>(DocReadOnly) && Path.GetFullPath(path) == document.Get<string>(DocFullName))
             {
                 document.App.Fail((int)enumErrorCode.lppxErrorReadonlyOpenDismissed, "The document " + document.Name + " is open read-only");
