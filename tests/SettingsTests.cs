@@ -32,7 +32,9 @@ namespace Tests
             options.Font.Name = "Arial";
             options.Font.Size = 10.5m;
             options.Font.Bold = true;
-            options.Font.Weight = 700;
+            var own = options.Font;
+            own.Weight = 700;
+            options.Font = own;
             Assert.Equal((host.Folder, "images", true, enumMeasureSystem.lppxInch, Language.French, 6.55957f, 30, true, SettingsMode.Station, true),
                 (options.DefaultDocumentPath, options.DefaultImagePath, options.CreateBackup, options.MeasureSystem, options.Language, options.EuroConversionRate,
                 options.SharedFileAccessTimeout, options.UseGS1Norm, options.SettingsMode, options.PrintEvalMode));

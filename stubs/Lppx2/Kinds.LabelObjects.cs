@@ -354,7 +354,7 @@ namespace Lppx2
         private static void CopyFont(object from, AutomationObject to)
         {
             var font = (AutomationObject)from;
-            foreach (var entry in font.Values)
+            foreach (var entry in font.Values.ToList())
             {
                 if (to.Kind.Find(font.Kind.Members[entry.Key].Name) is Member member)
                     to.Values[member.Id] = entry.Value;
