@@ -37,8 +37,12 @@ namespace Tests
             vars.TableLookups.Add("Look");
             vars.Dates.Add("Today");
             Assert.Equal(DataSourceType.Form, vars["Ask"].DataSource);
+            var ask = vars.FormVariables["Ask"];
+            Assert.Same(ask, vars["Ask"]);
             Assert.Equal((2, 2, 2, 2, 1, 2, 11), (vars.FreeVariables.Count, vars.FormVariables.Count, vars.DatabaseVariables.Count, vars.Formulas.Count, vars.TableLookups.Count, vars.Dates.Count, (int)vars.Count));
             vars.Dates.Remove("Today");
+            vars.Remove("Ask");
+            Assert.True(ask.IsDisposed);
             Assert.Equal((1, "V3"), (vars.Dates.Count, vars.Dates[0].Name));
             app.Quit();
         }
@@ -104,7 +108,7 @@ namespace Tests
             list[1] = "B250";
             list.DefaultId = 1;
             Assert.True(list.Remove("A100"));
-            Assert.True(list.Remove((short)2));
+            Assert.True(list.Remove((short)1));
             Assert.False(list.Remove("Z999"));
             Assert.Equal(("Lots", 1, "B250", 1), (list.Name, list.Count, list[0], list.DefaultId));
             Assert.Throws<ArgumentException>(() => list[5]);

@@ -211,6 +211,7 @@ namespace Fenritor.Obtadex
             {
               return app;
             }
+            app.Dispose();
           }
         }
       }
@@ -890,6 +891,7 @@ namespace Fenritor.Obtadex
         if (null != _logFile) { _logFile.Dispose();                _logFile = null; }
         if (null != _formatSystem) { _formatSystem.Dispose();            _formatSystem = null; }
         if (null != _sharedOwner) { _sharedOwner.Dispose();             _sharedOwner = null; }
+        if (null != _recentFiles) { _recentFiles.Dispose();             _recentFiles = null; }
         // The application's own COM reference is released last. Setting it to null also keeps the
         // finalizer from invoking Quit.
         if (null != _app) { if (Marshal.IsComObject(_app)) Marshal.ReleaseComObject(_app);               _app = null; }

@@ -76,7 +76,7 @@ namespace Fenritor.Obtadex
         /// <summary>
         /// Font of the human readable text
         /// </summary>
-        public FontDisp HRFont { get { var font = DispatchUtility.GetProperty<IDispatch>(Dispatcher, _dispHRFont); return (_hrFontDisp ?? (_hrFontDisp = new FontDisp(font))); } set { DispatchUtility.SetProperty(Dispatcher, _dispHRFont, value.Dispatcher); } }
+        public FontDisp HRFont { get { var font = DispatchUtility.GetProperty<IDispatch>(Dispatcher, _dispHRFont); return (_hrFontDisp != null && _hrFontDisp.Dispatcher == font ? _hrFontDisp : (_hrFontDisp = new FontDisp(font))); } set { DispatchUtility.SetProperty(Dispatcher, _dispHRFont, value.Dispatcher); } }
         /// <summary>
         /// Reference to Text object
         /// </summary>

@@ -116,6 +116,7 @@ namespace Fenritor.Obtadex {
                 if (System.Runtime.InteropServices.Marshal.IsComObject(_iDialogs)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_iDialogs);
                 _iDialogs = null;
             }
+            IsDisposed = true;
         }
 
         private IDispatch _iDialogs;

@@ -371,7 +371,7 @@ namespace Fenritor.Obtadex
         public RotationType ViewOrientation
         {
             get { return (RotationType)(DispatchUtility.GetProperty<short>(_iDocument, _dispViewOrientation)); }
-            set { DispatchUtility.InvokeMember(_iDocument, _dispViewOrientation, (short)value); }
+            set { DispatchUtility.SetProperty(_iDocument, _dispViewOrientation, (short)value); }
         }
 
         public int HorzPrintOffset
@@ -584,7 +584,7 @@ namespace Fenritor.Obtadex
             {
                 rtn = !Marshal.IsComObject(_iDocument) ? _iDocument.InvokeMember<bool>("CheckIn", ps) : (bool)_iDocument.GetType().InvokeMember("CheckIn", BindingFlags.InvokeMethod, null, _iDocument, ps, new ParameterModifier[] { new ParameterModifier(4) { [0] = true } }, null, null); ;
             }
-            catch (TargetInvocationException) { rtn = true; }
+            catch (TargetInvocationException) { rtn = false; }
             name = ps[0] as string;
             return rtn;
         }

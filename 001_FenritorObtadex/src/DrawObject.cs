@@ -108,7 +108,7 @@ namespace Fenritor.Obtadex
         /// <summary>
         /// Parent object
         /// </summary>
-        public DrawObject ParentObject { get { return _parentObject; } set { DispatchUtility.SetProperty(Dispatcher, _dispParentObject, value.Dispatcher); } }
+        public DrawObject ParentObject { get { return _parentObject; } set { DispatchUtility.SetProperty(Dispatcher, _dispParentObject, value.Dispatcher); _parentObject = value; } }
 		/// <summary>
 		///List of all snap points
 		/// </summary>

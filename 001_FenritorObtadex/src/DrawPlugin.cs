@@ -49,7 +49,7 @@ namespace Fenritor.Obtadex
         /// <summary>
         /// Font of the numbering
         /// </summary>
-        public Font GetFont(int index) { return (_font ?? (_font = new Font(DispatchUtility.InvokeMember<IDispatch>(Dispatcher, _dispGetFont, index)))); }
+        public Font GetFont(int index) { var font = DispatchUtility.InvokeMember<IDispatch>(Dispatcher, _dispGetFont, index); return (_font != null && _font.Dispatcher == font ? _font : (_font = new Font(font))); }
         /// <summary>
         /// Check device dependent object for changes; Calculate anew;
         /// </summary>

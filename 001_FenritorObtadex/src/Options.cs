@@ -395,6 +395,7 @@ namespace Fenritor.Obtadex
                 if (RuntimeInvocation.IsComObject(_iOptions)) RuntimeInvocation.ReleaseComObject(_iOptions);
                 _iOptions = null;
             }
+            IsDisposed = true;
         }
 
         /* dispIDs to the properties and methods of the Options object */

@@ -158,7 +158,7 @@ namespace Fenritor.Obtadex
         /// </summary>
         public bool Remove(short id)
         {
-            return this._iPickList.InvokeMember<bool>(_dispDeleteValue, id);
+            return this._iPickList.InvokeMember<bool>(_dispDeleteValue, Convert.ToInt16(id + 1));
         }
 
         public bool Remove(string value)

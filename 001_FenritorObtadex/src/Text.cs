@@ -198,7 +198,7 @@ namespace Fenritor.Obtadex
 
         public TextString InsertString(string str, int position, FontDisp font)
         {
-            return new TextString(DispatchUtility.InvokeMember<IDispatch>(Dispatcher, _dispInsertString, str, position, font.Dispatcher));
+            return new TextString(DispatchUtility.InvokeMember<IDispatch>(Dispatcher, _dispInsertString, str, position, font?.Dispatcher));
         }
 
         public void InsertTextObject(Text text, int position)
@@ -213,7 +213,7 @@ namespace Fenritor.Obtadex
 
         public void InsertCRLF(int position, FontDisp font)
         {
-            DispatchUtility.InvokeMember(Dispatcher, _dispInsertCRLF, position, font.Dispatcher);
+            DispatchUtility.InvokeMember(Dispatcher, _dispInsertCRLF, position, font?.Dispatcher);
         }
 
         public TextString AppendString(string str, FontDisp font)
@@ -232,7 +232,7 @@ namespace Fenritor.Obtadex
 
         public void AppendVariable(Variable var, FontDisp font)
         {
-            DispatchUtility.InvokeMember(Dispatcher, _dispAppendVariable, var.Dispatcher, font.Dispatcher);            
+            DispatchUtility.InvokeMember(Dispatcher, _dispAppendVariable, var.Dispatcher, font?.Dispatcher);            
         }
 
         public void AppendCRLF(FontDisp font)

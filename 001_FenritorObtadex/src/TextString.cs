@@ -65,9 +65,9 @@ public FontDisp Font
     get
     {
         var fontDispatch = DispatchUtility.GetProperty<IDispatch>(_iTextString, _dispFont);
-        // The property is still read on every call, but only the first result becomes the wrapper,
-        // and later reads return that same instance.
-        return _hrFontDisp ?? (_hrFontDisp = new FontDisp(fontDispatch));
+        // The property is read on every call; the wrapper is kept while it returns the same font
+        // object, and a different font gets a new wrapper.
+        return _hrFontDisp != null && _hrFontDisp.Dispatcher == fontDispatch ? _hrFontDisp : (_hrFontDisp = new FontDisp(fontDispatch));
     }
     set { DispatchUtility.SetProperty(_iTextString, _dispFont, value.Dispatcher); }
 }

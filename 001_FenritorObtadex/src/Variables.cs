@@ -465,7 +465,7 @@ namespace Fenritor.Obtadex
                     }
                 case DataSourceType.Form:
                     {
-                        return FreeVariables.ResolveByDispatch(disp);
+                        return FormVariables.ResolveByDispatch(disp);
                     }
                 case DataSourceType.Formula:
                     {
@@ -513,7 +513,7 @@ namespace Fenritor.Obtadex
                     }
                 case DataSourceType.Form:
                     {
-                        FreeVariables.RemoveByDispatch(disp, bDispose);
+                        FormVariables.RemoveByDispatch(disp, bDispose);
                         break;
                     }
                 case DataSourceType.Formula:

@@ -32,6 +32,7 @@ namespace Lppx2
         private const int DispEMemberNotFound = unchecked((int)0x80020003);
         private const int DispEUnknownName = unchecked((int)0x80020006);
         private const int DispEException = unchecked((int)0x80020009);
+        private const int DispEBadIndex = unchecked((int)0x8002000B);
         private static readonly int VariantSize = Environment.Is64BitProcess ? 24 : 16;
 
         public readonly Kind Kind;
@@ -117,9 +118,11 @@ namespace Lppx2
             return 0;
         }
 
-        public void GetTypeInfo(int typeInfoIndex, int lcid, out Type typeInfo)
+        public int GetTypeInfo(int typeInfoIndex, int lcid, out ITypeInfo typeInfo)
         {
+            // No type information: GetTypeInfoCount answers 0, so every index is out of range.
             typeInfo = null;
+            return DispEBadIndex;
         }
 
         public int GetDispId(ref Guid riid, ref string name, int nameCount, int lcid, out int dispId)
@@ -191,12 +194,6 @@ namespace Lppx2
             }
             if (member.Call != null)
                 return member.Call(this, args);
-            // A kept property called as a method with one argument is written (Document.ViewOrientation).
-            if (flags == DispatchMethod && args.Length == 1 && member.ChildKind == null)
-            {
-                Write(member.Id, args[0]);
-                return null;
-            }
             return Read(member.Id);
         }
 

@@ -9,6 +9,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using DISPPARAMS = System.Runtime.InteropServices.ComTypes.DISPPARAMS;
@@ -134,6 +135,7 @@ public static class DispatchUtility
 	{
 		List<nint> allocations = new List<nint>();
 		List<nint> variantPtrs = new List<nint>();
+		List<nint> byRefValuePtrs = new List<nint>();
 		DISPPARAMS pDispParams = default(DISPPARAMS);
 		// A property put must carry its value as a named argument with id -3, so one named-id slot
 		// is allocated and counted.
@@ -170,6 +172,7 @@ public static class DispatchUtility
 						pData = Marshal.AllocCoTaskMem(SizeOfNativeVariant)
 					};
 					allocations.Add(byRefVariant.pData);
+					byRefValuePtrs.Add(byRefVariant.pData);
 					Marshal.GetNativeVariantForObject(variantWrapper.WrappedObject, byRefVariant.pData);
 					Marshal.StructureToPtr(byRefVariant, ptr, fDeleteOld: false);
 				}
@@ -232,10 +235,10 @@ public static class DispatchUtility
 		}
 		finally
 		{
-			// Runs on success and failure alike. Variants are cleared first to release the strings
-			// and objects they hold, and only then is their memory freed; freeing first would leak
-			// those contents.
-			foreach (nint item in variantPtrs)
+			// Runs on success and failure alike. Variants, and the values that by-reference variants
+			// point at, are cleared first to release the strings and objects they hold, and only then
+			// is their memory freed; freeing first would leak those contents.
+			foreach (nint item in variantPtrs.Concat(byRefValuePtrs))
 			{
 				VariantClear(item);
 			}
@@ -247,8 +250,9 @@ public static class DispatchUtility
 	}
 
 	/// <summary>
-	/// Resolves one member name with locale 2048. It returns true on success, and any nonzero
-	/// HRESULT throws an ArgumentException naming the member.
+	/// Resolves one member name with locale 2048. It returns true on success; any nonzero HRESULT
+	/// returns false when throwIfNotFound is false, and otherwise throws an ArgumentException naming
+	/// the member.
 	/// </summary>
 	public static bool GetDispId(this IDispatch source, string name, out int dispId, bool throwIfNotFound = true)
 	{
@@ -257,6 +261,10 @@ public static class DispatchUtility
 		int hr = source.GetDispId(ref riid, ref name, 1, LOCALE_SYSTEM_DEFAULT, out dispId);
 		if (hr != 0)
 		{
+			if (!throwIfNotFound)
+			{
+				return false;
+			}
 			string message = "Invalid member \"" + name + "\"";
 			CommonErrors errorMessageForHResult = GetErrorMessageForHResult(hr);
 			if (errorMessageForHResult != CommonErrors.Unknown)

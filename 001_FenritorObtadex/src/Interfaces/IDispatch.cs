@@ -27,7 +27,7 @@ namespace Fenritor.Obtadex.Interfaces
         int GetTypeInfoCount(out int typeInfoCount);
 
         [PreserveSig]
-        void GetTypeInfo(int typeInfoIndex, int lcid, out System.Type typeInfo);
+        int GetTypeInfo(int typeInfoIndex, int lcid, out ITypeInfo typeInfo);
 
         [PreserveSig]
         int GetDispId(ref Guid riid, ref string name, int nameCount, int lcid, out int dispId);
