@@ -71,8 +71,8 @@ namespace Tests
         [Fact]
         public void SetsTheVariablesBeforePrinting()
         {
-            Run(Label("sample.lab"), "/V=PRODUCT=Gear;LOT=B7");
-            Assert.Contains("PRODUCT=Gear\n  LOT=B7", _host.Spool("LPT1:"));
+            Run(Label("sample.lab"), "/V=PRODUCT=Gear;LOT=B7=1");
+            Assert.Contains("PRODUCT=Gear\n  LOT=B7=1", _host.Spool("LPT1:"));
         }
 
         [Fact]
@@ -107,12 +107,12 @@ namespace Tests
         public void ReplacesTheDataFileSkipsRecordsAndPrintsEachRecord()
         {
             var link = _host.Path_("OLEDBCnx/Products.udl");
-            var original = File.ReadAllText(link);
+            var original = File.ReadAllBytes(link);
             Run(Label("products.lab"), "/FILE=" + _host.Path_("products2.csv"), "/S=1");
             Assert.DoesNotContain("SKU=2001", _host.Spool("LPT1:"));
             Assert.Contains("start=1 document", _host.Spool("LPT1:"));
             Assert.Contains("SKU=2002\n  DESCRIPTION=Large gadget", _host.Spool("LPT1:"));
-            Assert.Equal(original, File.ReadAllText(link));
+            Assert.Equal(original, File.ReadAllBytes(link));
             Run(Label("products.lab"));
             Assert.Contains("start=3 document", _host.Spool("LPT1:"));
             Assert.Contains("SKU=1003", _host.Spool("LPT1:"));

@@ -67,7 +67,7 @@ internal class CSPrintWorker
     {
         _logger.Error(message, templateProperty);
         Console.ForegroundColor = ConsoleColor.Red;
-        Console.WriteLine(message);
+        Console.WriteLine(templateProperty == "" ? message : System.Text.RegularExpressions.Regex.Replace(message, @"\{\w+\}", templateProperty));
         Console.ForegroundColor = ConsoleColor.White;
     }
 

@@ -36,7 +36,7 @@ public class DatafileHelper : IDisposable
             }
         }
 
-        File.WriteAllLines(_oleFilePath, _replacedOleFileLines);
+        File.WriteAllLines(_oleFilePath, _replacedOleFileLines, System.Text.Encoding.Unicode);
         _netApp.ActiveDocument.Database.Close();
         _isReplacedDatafile = true;
         return _netApp.ActiveDocument.SelectDatabase(_oleConnectionName);
@@ -46,7 +46,7 @@ public class DatafileHelper : IDisposable
     {
         if (_isReplacedDatafile)
         {
-            File.WriteAllLines(_oleFilePath, _orignalOleFileLines);
+            File.WriteAllLines(_oleFilePath, _orignalOleFileLines, System.Text.Encoding.Unicode);
         }
     }
 

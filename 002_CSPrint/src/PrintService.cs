@@ -339,7 +339,7 @@ namespace CSPrint
                 NameValueCollection variables = new NameValueCollection();
                 foreach (string variable in parsedVariables)
                 {
-                    string[] keyValuePair = variable.Split("=");
+                    string[] keyValuePair = variable.Split("=", 2);
                     try
                     {
                         variables.Add(keyValuePair[0], keyValuePair[1]);
