@@ -5,7 +5,7 @@ namespace CSPrint;
 public class DatafileHelper : IDisposable
 {
     private readonly Application _netApp;
-    private string[] _orignalOleFileLines;
+    private string[] _originalOleFileLines;
     private string[] _replacedOleFileLines;
     private string _oleFilePath;
     private string _oleConnectionName;
@@ -24,8 +24,8 @@ public class DatafileHelper : IDisposable
             return false;
         }
 
-        _orignalOleFileLines = File.ReadAllLines(_oleFilePath);
-        _replacedOleFileLines = [.. _orignalOleFileLines];
+        _originalOleFileLines = File.ReadAllLines(_oleFilePath);
+        _replacedOleFileLines = [.. _originalOleFileLines];
 
         for (int i = 0; i < _replacedOleFileLines.Length; i++)
         {
@@ -46,7 +46,7 @@ public class DatafileHelper : IDisposable
     {
         if (_isReplacedDatafile)
         {
-            File.WriteAllLines(_oleFilePath, _orignalOleFileLines, System.Text.Encoding.Unicode);
+            File.WriteAllLines(_oleFilePath, _originalOleFileLines, System.Text.Encoding.Unicode);
         }
     }
 
@@ -94,9 +94,9 @@ public class DatafileHelper : IDisposable
         {
             if (connectionStringSplit[i].Contains("Data Source"))
             {
-                var connectionNameSplit = connectionStringSplit[i].Split('=');
-                connectionNameSplit[1] = newDatafile;
-                connectionStringSplit[i] = string.Join('=', connectionNameSplit);
+                var dataSourceSplit = connectionStringSplit[i].Split('=');
+                dataSourceSplit[1] = newDatafile;
+                connectionStringSplit[i] = string.Join('=', dataSourceSplit);
                 break;
             }
         }
