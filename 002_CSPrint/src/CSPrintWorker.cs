@@ -47,7 +47,7 @@ internal class CSPrintWorker
         if (printSuccessful)
         {
             _logger.Debug("Print Successful");
-            if (DeleteLockFile() == false)
+            if (!DeleteLockFile())
             {
                 PrintErrorMessage("Error deleting file {FileLock}.", _printOptions.FileLock);
             }

@@ -63,8 +63,8 @@ internal class ConfigModifier
 
     public void Modify(bool forceWrite = false)
     {
-        var isConfigObtadexNumber = int.TryParse(_config?["LastUsedObtadex"], out var configObtadexPid);
-        if (!(configObtadexPid == appSettings.LastUsedObtadex) || forceWrite)
+        int.TryParse(_config?["LastUsedObtadex"], out var configObtadexPid);
+        if (configObtadexPid != appSettings.LastUsedObtadex || forceWrite)
         {
             _logger.Debug("Updating configuration file");
             var serializeOptions = new JsonSerializerOptions() { WriteIndented = true };

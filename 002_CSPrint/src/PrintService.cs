@@ -231,7 +231,6 @@ namespace CSPrint
             if (isDefaultPort || isDefaultPortWithoutProtocol)
             {
                 friendlyPortName = isDefaultPortWithoutProtocol? portName + ":9100": portName;
-                portName = friendlyPortName;
                 _logger.Debug("Printer Port {PrinterPort} verified", friendlyPortName);
                 return true;
             }
@@ -304,9 +303,8 @@ namespace CSPrint
             {
                 return true;
             }
-            enumErrorCode qualifiedError = (enumErrorCode)errorCode;
 
-            ErrorMessage = _netApp.ErrorMessage(qualifiedError);
+            ErrorMessage = _netApp.ErrorMessage((enumErrorCode)errorCode);
             _logger.Error(ErrorMessage);
 
             return false;

@@ -52,7 +52,6 @@ public class Program
         services.AddSingleton(serviceProvider =>
         {
             var options = serviceProvider.GetRequiredService<PrintOptions>();
-            var config = serviceProvider.GetServices<IConfiguration>().FirstOrDefault();
             // init logging if option has been set
             if (options.Logging)
             {
