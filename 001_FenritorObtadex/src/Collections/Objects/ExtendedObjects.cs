@@ -36,9 +36,9 @@ namespace Fenritor.Obtadex.Collections.Objects
 			{
 				return;
 			}
-			foreach (ExtendedObject extendedObjects in _extendedObjectsList)
+			foreach (ExtendedObject extendedObject in _extendedObjectsList)
 			{
-				extendedObjects.Dispose();
+				extendedObject.Dispose();
 			}
 			_extendedObjectsList.Clear();
 			IsDisposed = true;
