@@ -333,14 +333,14 @@ namespace Fenritor.Obtadex
         /// <param name="name">Variable name.</param>
         public void Remove(string name)
         {
-            Variable var = this[name];
-            if (var != null)
+            Variable variable = this[name];
+            if (variable != null)
             {
-                DataSourceType varType = var.DataSource;
+                DataSourceType varType = variable.DataSource;
 
                 DispatchUtility.InvokeMember(_iVariables, _dispRemove, name);
 
-                RemoveByDispatch(var.Dispatcher, varType);
+                RemoveByDispatch(variable.Dispatcher, varType);
             }
         }
 
