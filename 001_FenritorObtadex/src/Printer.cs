@@ -504,7 +504,7 @@ namespace Fenritor.Obtadex
         {
             get
             {
-                return GetParameter<int>("BackFeedPos"); ;
+                return GetParameter<int>("BackFeedPos");
             }
             set
             {
