@@ -128,10 +128,8 @@ namespace Fenritor.Obtadex
 
         public bool LoadFromStream(object stream)
         {
-            Boolean loadStream = 
-                DispatchUtility.InvokeMember<Boolean>
+            return DispatchUtility.InvokeMember<Boolean>
                     (_iBackground, Background._dispLoadFromStream, stream);
-            return loadStream;
         }
 
 
