@@ -26,7 +26,7 @@ namespace Fenritor.Obtadex
         #region Internal flags
 
         private IDispatch _iTextString;
-        private FontDisp _hrFontDisp;
+        private FontDisp _fontDisp;
 
         #endregion
 
@@ -67,7 +67,7 @@ public FontDisp Font
         var fontDispatch = DispatchUtility.GetProperty<IDispatch>(_iTextString, _dispFont);
         // The property is read on every call; the wrapper is kept while it returns the same font
         // object, and a different font gets a new wrapper.
-        return _hrFontDisp != null && _hrFontDisp.Dispatcher == fontDispatch ? _hrFontDisp : (_hrFontDisp = new FontDisp(fontDispatch));
+        return _fontDisp != null && _fontDisp.Dispatcher == fontDispatch ? _fontDisp : (_fontDisp = new FontDisp(fontDispatch));
     }
     set { DispatchUtility.SetProperty(_iTextString, _dispFont, value.Dispatcher); }
 }
