@@ -23,7 +23,7 @@ namespace Fenritor.Obtadex
                 _dispIncHeight = 7, _dispDecHeight = 8, _dispIncWidth = 9, _dispDecWidth = 10;
 
 
-        #region Internal flags
+        #region Fields
 
         private IDispatch _iTextString;
         private FontDisp _fontDisp;
