@@ -20,7 +20,7 @@ namespace Fenritor.Obtadex
                    _dispStrings = 291, _dispIsValidData = 292, _dispShapeForeColor = 293, _dispShapeBackColor = 294,
                    _dispIncHeight = 295, _dispDecHeight = 296, _dispIncWidth = 297, _dispDecWidth = 298, _dispIncRatio = 299,
                    _dispBarHeightExt = 301, _dispDecRatio = 300, _dispHRGS1Stackable = 302, _dispIsGenerateByPrinterEnabled = 303, _dispTypeInputData = 304,
-                   _dispLinkToHRText = 305, _dispIsAutoSzie = 306, _dispMaxWidth = 307, _dispMinNarrowBar = 308, _dispMaxNarrowBar = 309,
+                   _dispLinkToHRText = 305, _dispIsAutoSize = 306, _dispMaxWidth = 307, _dispMinNarrowBar = 308, _dispMaxNarrowBar = 309,
                    _dispModuleXAvailableRange = 310;
 
         private readonly Barcodes _parent;
