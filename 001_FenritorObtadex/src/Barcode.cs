@@ -113,7 +113,7 @@ namespace Fenritor.Obtadex
         /// <summary>
         /// Device setting
         /// </summary>
-        public new bool Device { get { return DispatchUtility.GetProperty<bool>(Dispatcher, _dispDevice); } set { DispatchUtility.SetProperty(Dispatcher, _dispDevice, value); } }
+        public bool Device { get { return DispatchUtility.GetProperty<bool>(Dispatcher, _dispDevice); } set { DispatchUtility.SetProperty(Dispatcher, _dispDevice, value); } }
         /// <summary>
         /// Barcode value
         /// </summary>
