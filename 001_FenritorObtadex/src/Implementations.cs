@@ -383,7 +383,7 @@ namespace Fenritor.Obtadex {
     /// <summary>
     /// Collection of field for de referecing, dispatch/convert
     /// </summary>
-    private List<BlockField> _blocksList = new List<BlockField>();
+    private List<BlockField> _fieldsList = new List<BlockField>();
 
     /// <inheritdoc/>
     public RfTagBlock(IDispatch obj) {
@@ -581,7 +581,7 @@ namespace Fenritor.Obtadex {
     internal BlockField ResolveByDispatch(IDispatch disp) {
       // Hands this block, the field list and the dispatch object to DispatchCollectionHelper. The
       // lambda is the only place a new BlockField is built here.
-      return DispatchCollectionHelper.ResolveByDispatch(this, _blocksList, disp, () => new BlockField(disp));
+      return DispatchCollectionHelper.ResolveByDispatch(this, _fieldsList, disp, () => new BlockField(disp));
     }
 
     /// <summary>
@@ -592,7 +592,7 @@ namespace Fenritor.Obtadex {
     /// <summary> Remove child property </summary> 
     internal void RemoveByDispatch(IDispatch disp, Boolean bDispose = true) {
       // bDispose defaults to true and is passed on with the field list.
-      DispatchCollectionHelper.RemoveByDispatch(this, _blocksList, disp, bDispose);
+      DispatchCollectionHelper.RemoveByDispatch(this, _fieldsList, disp, bDispose);
     }
 
     void IDispatchCollection<BlockField>.RemoveByDispatch(IDispatch disp, Boolean bDispose) => RemoveByDispatch(disp, bDispose);
@@ -621,11 +621,11 @@ namespace Fenritor.Obtadex {
       if (IsDisposed) return;
 
       // Field wrappers are disposed before the block releases its own object.
-      foreach (var child in _blocksList) {
+      foreach (var child in _fieldsList) {
         child.Dispose();
       }
 
-      _blocksList.Clear();
+      _fieldsList.Clear();
 
       if (_iRfTagBlock != null) {
         if (Marshal.IsComObject(_iRfTagBlock)) Marshal.ReleaseComObject(_iRfTagBlock);
