@@ -71,8 +71,8 @@ namespace Fenritor.Obtadex {
         childProp.Dispose();
       }
 
-      foreach (RfTagBlock childBlocks in _blocks.Values) {
-        childBlocks.Dispose();
+      foreach (RfTagBlock childBlock in _blocks.Values) {
+        childBlock.Dispose();
       }
 
       // Emptying both collections drops the references to the disposed wrappers.
