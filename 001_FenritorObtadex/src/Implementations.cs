@@ -540,11 +540,11 @@ namespace Fenritor.Obtadex {
       // The string is wrapped in a VariantWrapper, and the same array is handed to InvokeMember.
       // This lets the automation object put a new value in element 0, which is read back after the
       // call.
-      object[] objArray = new object[1] { new VariantWrapper(value) };
-      Int32 result = DispatchUtility.InvokeMember<Int32>(this._iRfTagBlock, RfTagBlock._dispReadHexa, objArray);
+      object[] args = new object[1] { new VariantWrapper(value) };
+      Int32 result = DispatchUtility.InvokeMember<Int32>(this._iRfTagBlock, RfTagBlock._dispReadHexa, args);
       // Replaces the caller's string with the text form of whatever element 0 holds after the
       // call.
-      value = objArray[0].ToString();
+      value = args[0].ToString();
       return result;
     }
 
