@@ -4,7 +4,7 @@ using Fenritor.Obtadex.Interfaces;
 namespace Fenritor.Obtadex
 {
     /// <summary>
-    /// Represents a collection of <see cref="Free"/> within a <see cref="TPDoc"/>.
+    /// Represents a collection of <see cref="Free"/> within a <see cref="Document"/>.
     /// </summary>
     public class DatabaseVariables : DataSourceCollection<Free>, IDatabaseVariables
     {

@@ -4,7 +4,7 @@ using Fenritor.Obtadex.Interfaces;
 namespace Fenritor.Obtadex
 {
     /// <summary>
-    /// Represents a collection of <see cref="TextString"/> objects within a <see cref="MethodString"/> of the <see cref="TPDoc"/>.
+    /// Represents a collection of <see cref="TextString"/> objects within a <see cref="Text"/> of the <see cref="Document"/>.
     /// </summary>
     public class TextStrings : DataSourceCollection<TextString>, ITextStrings
     {

@@ -4,7 +4,7 @@ using Fenritor.Obtadex.Interfaces;
 namespace Fenritor.Obtadex
 {
     /// <summary>
-    /// Represents a collection of <see cref="Text"/> within a <see cref="TPDoc"/>.
+    /// Represents a collection of <see cref="Text"/> within a <see cref="Document"/>.
     /// </summary>
     public class Texts : DataSourceCollection<Text>, ITexts
     {
