@@ -35,9 +35,9 @@ namespace Fenritor.Obtadex {
             get {
                 // The enum value is cast to short and passed as the item argument; a null result
                 // from the call yields null instead of a wrapper.
-                var obj4 = DispatchUtility.InvokeMember<IDispatch>(this._iDialogs, _dispItem, (short)key);
-                if (obj4 != null) {
-                    return ResolveByDispatch(obj4);
+                var disp = DispatchUtility.InvokeMember<IDispatch>(this._iDialogs, _dispItem, (short)key);
+                if (disp != null) {
+                    return ResolveByDispatch(disp);
                 }
 
                 return null;
@@ -54,9 +54,9 @@ namespace Fenritor.Obtadex {
 
                 // Converts the zero-based index to the one-based position the collection expects,
                 // so index 0 asks for item 1.
-                var obj4 = DispatchUtility.InvokeMember<IDispatch>(this._iDialogs, _dispItem, (short)(index + 1));
-                if (obj4 != null) {
-                    return ResolveByDispatch(obj4);
+                var disp = DispatchUtility.InvokeMember<IDispatch>(this._iDialogs, _dispItem, (short)(index + 1));
+                if (disp != null) {
+                    return ResolveByDispatch(disp);
                 }
 
                 return null;
@@ -107,8 +107,8 @@ namespace Fenritor.Obtadex {
         private void Dispose(Boolean bDisposing) {
             // Wrappers are disposed before the collection is released; Dispatcher returns null
             // afterwards.
-            foreach (var p in this._dialogsList) {
-                p.Dispose();
+            foreach (var dialog in this._dialogsList) {
+                dialog.Dispose();
             }
             _dialogsList.Clear();
 
