@@ -48,10 +48,8 @@ namespace Fenritor.Obtadex
         public DialogResult Show(IntPtr hParent)
         {
             // brings up a dialog. A return value of 1 means OK, anything else means Cancel.
-            short retVal01 = DispatchUtility.InvokeMember<short>(_iDialog, _dispShow, hParent.ToInt32());
-            var retVal = retVal01 == 1 ? DialogResult.OK : DialogResult.Cancel;
-
-            return retVal;
+            short result = DispatchUtility.InvokeMember<short>(_iDialog, _dispShow, hParent.ToInt32());
+            return result == 1 ? DialogResult.OK : DialogResult.Cancel;
         }
 
         public DialogResult Show(int parent = 0)
