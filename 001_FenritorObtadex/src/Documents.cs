@@ -173,8 +173,8 @@ namespace Fenritor.Obtadex
         {
             this._iDocuments.InvokeMember(_dispCloseAll, bSave);
 
-            foreach (var disp in this._documentsList)
-                disp.Dispose();
+            foreach (var document in this._documentsList)
+                document.Dispose();
 
             this._documentsList.Clear();
         }
@@ -265,8 +265,8 @@ namespace Fenritor.Obtadex
                 return;
             }
 
-            foreach (var disp in this._documentsList)
-                disp.Dispose();
+            foreach (var document in this._documentsList)
+                document.Dispose();
 
             this._documentsList.Clear();
 
