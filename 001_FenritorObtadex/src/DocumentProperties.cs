@@ -75,9 +75,9 @@ namespace Fenritor.Obtadex
             if (IsDisposed)
                 return;
 
-            foreach (var p in _propertiesList)
+            foreach (var property in _propertiesList)
             {
-                p.Dispose();
+                property.Dispose();
             }
             _propertiesList.Clear();
 
