@@ -10,13 +10,12 @@ public static class ColorHelper
 {
 	public static Color ParseColorFromInt(int value)
 	{
-		int num = value;
-		byte b = (byte)(num & 0xFF);
-		byte g = (byte)((num >> 8) & 0xFF);
-		byte r = (byte)((num >> 16) & 0xFF);
+		byte r = (byte)(value & 0xFF);
+		byte g = (byte)((value >> 8) & 0xFF);
+		byte b = (byte)((value >> 16) & 0xFF);
 		// Bits 0–7 become red and bits 16–23 become blue, so 0x0000FF gives opaque red. ParseColor
 		// writes the same layout back and drops alpha.
-		return Color.FromArgb(255, b, g, r);
+		return Color.FromArgb(255, r, g, b);
 	}
 
 	public static int ParseColor(Color color)
