@@ -193,7 +193,7 @@ public static class DispatchUtility
 			EXCEPINFO pExcepInfo = default(EXCEPINFO);
 			uint pArgErr;
 			object pVarResult;
-			int hr = source.Invoke(dispId, ref riid, 2048u, (ushort)invokeFlags, ref pDispParams, out pVarResult, ref pExcepInfo, out pArgErr);
+			int hr = source.Invoke(dispId, ref riid, LOCALE_SYSTEM_DEFAULT, (ushort)invokeFlags, ref pDispParams, out pVarResult, ref pExcepInfo, out pArgErr);
 			if (hr != 0)
 			{
 				string message = "Failing attempting to invoke method with DispId " + dispId + ": ";
