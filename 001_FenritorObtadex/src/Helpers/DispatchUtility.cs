@@ -242,9 +242,9 @@ public static class DispatchUtility
 			{
 				VariantClear(item);
 			}
-			foreach (nint item2 in allocations)
+			foreach (nint allocation in allocations)
 			{
-				Marshal.FreeCoTaskMem(item2);
+				Marshal.FreeCoTaskMem(allocation);
 			}
 		}
 	}
