@@ -1,5 +1,5 @@
 using System;
-using RuntimeInvocation = System.Runtime.InteropServices.Marshal;
+using System.Runtime.InteropServices;
 using Fenritor.Obtadex.Helpers;
 using Fenritor.Obtadex.Helpers.Dispatch;
 using Fenritor.Obtadex.Interfaces;
@@ -392,7 +392,7 @@ namespace Fenritor.Obtadex
         {
             if (_iOptions != null)
             {
-                if (RuntimeInvocation.IsComObject(_iOptions)) RuntimeInvocation.ReleaseComObject(_iOptions);
+                if (Marshal.IsComObject(_iOptions)) Marshal.ReleaseComObject(_iOptions);
                 _iOptions = null;
             }
             IsDisposed = true;
