@@ -295,7 +295,7 @@ namespace Fenritor.Obtadex
             _iDocument = obj;
         }
 
-        internal IConnectionPointContainer IConnectionPoint
+        internal IConnectionPointContainer ConnectionPointContainer
         {
             get { return _iDocument as IConnectionPointContainer; }
         }
@@ -758,7 +758,7 @@ namespace Fenritor.Obtadex
         {
             if (this._eventProvider == null)
             {
-                this._eventProvider = new DocumentEventProvider(this.IConnectionPoint);
+                this._eventProvider = new DocumentEventProvider(this.ConnectionPointContainer);
                 this._eventProvider.BeginPrinting += OnBeginPrinting;
                 this._eventProvider.Change += OnChange;
                 this._eventProvider.Close += OnClose;
