@@ -578,14 +578,14 @@ namespace Fenritor.Obtadex
         public bool CheckIn(ref string name, CheckInMode nMode, DocState nState, string comment)
         {
             // Reflection reaches only a COM object's dispatch; any other IDispatch is called by name.
-            object[] ps = new object[] { Marshal.IsComObject(_iDocument) ? name : new VariantWrapper(name), (int)nMode, (int)nState, comment };
+            object[] args = new object[] { Marshal.IsComObject(_iDocument) ? name : new VariantWrapper(name), (int)nMode, (int)nState, comment };
             bool rtn = false;
             try
             {
-                rtn = !Marshal.IsComObject(_iDocument) ? _iDocument.InvokeMember<bool>("CheckIn", ps) : (bool)_iDocument.GetType().InvokeMember("CheckIn", BindingFlags.InvokeMethod, null, _iDocument, ps, new ParameterModifier[] { new ParameterModifier(4) { [0] = true } }, null, null); ;
+                rtn = !Marshal.IsComObject(_iDocument) ? _iDocument.InvokeMember<bool>("CheckIn", args) : (bool)_iDocument.GetType().InvokeMember("CheckIn", BindingFlags.InvokeMethod, null, _iDocument, args, new ParameterModifier[] { new ParameterModifier(4) { [0] = true } }, null, null);
             }
             catch (TargetInvocationException) { rtn = false; }
-            name = ps[0] as string;
+            name = args[0] as string;
             return rtn;
         }
         #endregion
