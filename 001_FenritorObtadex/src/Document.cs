@@ -648,15 +648,15 @@ namespace Fenritor.Obtadex
         /// <param name="vars">Required.  Collection containing the variables to be saved</param>
         public Int16 WriteVariables(NameValueCollection vars) 
         {
-            object[,] c = new object[vars.Count, 2];
+            object[,] values = new object[vars.Count, 2];
             int i = 0;
             foreach (string key in vars.Keys) 
             {
-                c[i, 0] = key;
-                c[i, 1] = vars[key];
+                values[i, 0] = key;
+                values[i, 1] = vars[key];
                 i++;
             }
-            return DispatchUtility.InvokeMember<Int16>(_iDocument, _dispWriteVariables, c);
+            return DispatchUtility.InvokeMember<Int16>(_iDocument, _dispWriteVariables, values);
         }
         #endregion
 
