@@ -29,8 +29,8 @@ namespace Fenritor.Obtadex
         {
             get
             {
-                var obj = DispatchUtility.InvokeMember<IDispatch>(_iProperties, _dispItem, key);
-                return obj != null ? ResolveByDispatch(obj) : null;
+                var disp = DispatchUtility.InvokeMember<IDispatch>(_iProperties, _dispItem, key);
+                return disp != null ? ResolveByDispatch(disp) : null;
             }
         }
 
@@ -41,8 +41,8 @@ namespace Fenritor.Obtadex
                 if (key < 0 || key >= Count)
                     return null;
 
-                var obj = DispatchUtility.InvokeMember<IDispatch>(_iProperties, _dispItem, key + 1);
-                return obj != null ? ResolveByDispatch(obj) : null;
+                var disp = DispatchUtility.InvokeMember<IDispatch>(_iProperties, _dispItem, key + 1);
+                return disp != null ? ResolveByDispatch(disp) : null;
             }
         }
 

@@ -64,11 +64,11 @@ namespace Fenritor.Obtadex
                     return null;
                 }
 
-                var obj = DispatchUtility.InvokeMember<IDispatch>(_iRecentFiles, _dispItem, new object[] { (index + 1) });
+                var disp = DispatchUtility.InvokeMember<IDispatch>(_iRecentFiles, _dispItem, new object[] { (index + 1) });
 
-                if (obj != null)
+                if (disp != null)
                 {
-                    return ResolveByDispatch(obj);
+                    return ResolveByDispatch(disp);
                 }
 
                 return null;
