@@ -536,7 +536,7 @@ namespace Fenritor.Obtadex
 
         #region Methods
 
-        #region File Methodss
+        #region File Methods
         public Int32 Save()
         {
             return DispatchUtility.InvokeMember<Int16>(_iDocument, _dispSave);
